@@ -167,7 +167,7 @@ public class MenuManager : MonoBehaviour {
 		// The elapsed time wraps every 60 seconds. A tap is accepted only while the remainder is
 		// above 11, for example 30 s or 75 s after start, but not 65 s.
 		sec = timecount%60;
-		if (sec>11 && GameController.GetState()==GameController.States.Logo) {
+		if (sec>11 && GameController.GetState()==GameController.States.LogoScreen) {
 
 			if (Input.GetMouseButtonDown(0)) {
 			// Adding 0 changes no balance and only refreshes the top bar labels from the store
