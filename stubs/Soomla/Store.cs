@@ -22,10 +22,6 @@ namespace Soomla.Store {
 			if (OnCurrencyBalanceChanged != null) OnCurrencyBalanceChanged(currency, balance, amountAdded);
 		}
 
-		internal static void RaiseUnexpectedStoreError(int errorCode) {
-			if (OnUnexpectedStoreError != null) OnUnexpectedStoreError(errorCode);
-		}
-
 		internal static void Clear() {
 			OnSoomlaStoreInitialized = null;
 			OnItemPurchased = null;
@@ -76,26 +72,21 @@ namespace Soomla.Store {
 			return Balances.TryGetValue(itemId, out balance) ? balance : 0;
 		}
 
-		// Giving a pack gives its currency amount per pack.
 		public static void GiveItem(string itemId, int amount) {
 			VirtualItem item = StoreInfo.Find(itemId);
-			VirtualCurrencyPack pack = item as VirtualCurrencyPack;
-			if (pack != null) {
-				GiveItem(pack.CurrencyItemId, pack.CurrencyAmount * amount);
-				return;
-			}
 			int balance = GetItemBalance(itemId) + amount;
 			Balances[itemId] = balance;
 			StoreEvents.RaiseCurrencyBalanceChanged((VirtualCurrency)item, balance, amount);
 		}
 
 		public static void BuyItem(string itemId) {
-			PurchasableVirtualItem pvi = StoreInfo.Find(itemId) as PurchasableVirtualItem;
-			if (pvi == null) throw new VirtualItemNotFoundException(itemId);
-			PurchaseWithMarket market = pvi.PurchaseType as PurchaseWithMarket;
+			VirtualCurrencyPack pack = StoreInfo.Find(itemId) as VirtualCurrencyPack;
+			if (pack == null)
+				throw new VirtualItemNotFoundException(itemId);
+			PurchaseWithMarket market = pack.PurchaseType as PurchaseWithMarket;
 			if (market != null && Market.Purchase(market.MarketItem)) {
-				GiveItem(itemId, 1);
-				StoreEvents.RaiseItemPurchased(pvi, "");
+				GiveItem(pack.CurrencyItemId, pack.CurrencyAmount);
+				StoreEvents.RaiseItemPurchased(pack, "");
 			}
 		}
 
