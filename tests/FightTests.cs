@@ -137,4 +137,126 @@ public class FightTests {
 		Game.Run("wait 0.02", "press fireMissile", "wait 0.02");
 		Assert.Equal(new List<GameObject> { air }, Host.Scene().Where(g => g.name == "Missile(Clone)").ToList());
 	}
+
+	[Fact]
+	public void AnEnemyTakesTheGunLevelPerBulletAndExplodes() {
+		MenuManager menu = Game.Play(1);
+		GameObject enemy = GameObject.Find("SevenAttacker1");
+		Spawn(menu.UserBullet, enemy.transform.position);
+		Game.Run("wait 0.02");
+		Assert.NotNull(GameObject.Find("SevenAttacker1"));
+		Assert.Equal(0, Count("Bullet(Clone)"));
+		Vector3 place = enemy.transform.position;
+		Spawn(menu.UserBullet, place);
+		Game.Run("wait 0.02");
+		Assert.Null(GameObject.Find("SevenAttacker1"));
+		GameObject explosion = GameObject.Find("AircraftExplosion(Clone)");
+		Assert.Equal(place.x, explosion.transform.position.x, 1);
+		Game.Run("wait 2.9");
+		Assert.NotNull(GameObject.Find("AircraftExplosion(Clone)"));
+		Game.Run("wait 0.2");
+		Assert.Null(GameObject.Find("AircraftExplosion(Clone)"));
+		Spawn(Load("Prefabs/Missile"), GameObject.Find("SevenAttacker2").transform.position);
+		Game.Run("wait 0.02");
+		Assert.Null(GameObject.Find("SevenAttacker2"));
+	}
+
+	[Fact]
+	public void AnEnemyBulletTakesOneHealthAndShrinksTheBar() {
+		Game.ToMainMenu();
+		PlayerPrefs.SetInt("NormandyHealth", 3);
+		Game.Run("press MainMenuSelection PlayButton", "press LevelMenuPlay", "press LoadLevel", "wait 0.1");
+		RectTransform bar = (RectTransform)GameObject.Find("SmallBox").transform;
+		Spawn(Load("Prefabs/EnemyBullet"), Game.Player().transform.position);
+		Game.Run("wait 0.02");
+		Assert.Equal(2f, GameController.CurrentHealth);
+		Assert.Equal(175f / 3f, bar.sizeDelta.x, 2);
+		Assert.Equal(-500f - 175f / 6f, bar.localPosition.x, 2);
+		Assert.Equal(0, Count("EnemyBullet(Clone)"));
+		GameController.CurrentHealth = 0;
+		Spawn(Load("Prefabs/EnemyBullet"), Game.Player().transform.position);
+		Game.Run("wait 0.02");
+		Assert.Null(Game.Player());
+	}
+
+	[Theory]
+	[InlineData("Prefabs/EnemyBullet")]
+	[InlineData("Prefabs/TankBullet")]
+	[InlineData("Prefabs/Enemies/Boss2/BossMissile")]
+	[InlineData("SplitBomb")]
+	public void EachEnemyShotHurtsTheFighterAndDestroysItAtNoHealth(string shot) {
+		GameObject prefab = shot == "SplitBomb" ? Load("Prefabs/Waves/Level5/Boss").GetComponent<Boss5>().SmallBomb : Load(shot);
+		Game.Play(1);
+		GameController.TotalHealth = 3;
+		GameController.CurrentHealth = 2;
+		Spawn(prefab, Game.Player().transform.position);
+		Game.Run("wait 0.02");
+		Assert.Equal(1f, GameController.CurrentHealth);
+		Assert.NotNull(Game.Player());
+		GameController.CurrentHealth = 0;
+		Spawn(prefab, Game.Player().transform.position);
+		Game.Run("wait 0.02");
+		Assert.Null(Game.Player());
+	}
+
+	[Fact]
+	public void RammingAnEnemyDestroysBoth() {
+		Game.Play(1);
+		GameObject enemy = GameObject.Find("SevenAttacker4");
+		Game.Player().transform.position = enemy.transform.position;
+		Game.Run("wait 0.02");
+		Assert.Null(Game.Player());
+		Assert.Null(GameObject.Find("SevenAttacker4"));
+	}
+
+	static string Phase(GameObject boss) {
+		return (string)typeof(Boss5).GetField("BossState", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(boss.GetComponent<Boss5>());
+	}
+
+	[Fact]
+	public void TheBossCyclesItsPhases() {
+		MenuManager menu = Game.Play(5);
+		menu.EnemyController.GetComponent<EnemyController>().DestroyAllChildren();
+		menu.EnemyController.GetComponent<EnemyController>().GamePhase = "Boss";
+		GameObject boss = Spawn(Load("Prefabs/Waves/Level5/Boss"), new Vector3(14f, 2f, 0f));
+		Object.Destroy(Game.Player().GetComponent<BoxCollider2D>());
+		List<string> phases = new List<string> { "Fire" };
+		for (int frame = 0; frame < 60 * 240 && phases.Count < 6; frame++) {
+			GameController.CurrentHealth = GameController.TotalHealth = 100;
+			Game.Run("wait 0.02");
+			if (Phase(boss) != phases[phases.Count - 1])
+				phases.Add(Phase(boss));
+		}
+		Assert.Equal(new List<string> { "Fire", "SplitMissile", "SplitBomb", "BigBomb", "Missile", "Fire" }, phases);
+	}
+
+	[Fact]
+	public void HitsFlashAndBurnTheBossUntilItDiesLeavingAMedal() {
+		MenuManager menu = Game.Play(5);
+		menu.EnemyController.GetComponent<EnemyController>().DestroyAllChildren();
+		menu.EnemyController.GetComponent<EnemyController>().GamePhase = "Boss";
+		GameObject boss = Spawn(Load("Prefabs/Waves/Level5/Boss"), new Vector3(6f, 2f, 0f));
+		Game.Run("wait 0.02");
+		Sprite normal = boss.GetComponent<SpriteRenderer>().sprite;
+		Spawn(menu.UserBullet, boss.transform.position);
+		Game.Run("wait 0.02");
+		Assert.NotSame(normal, boss.GetComponent<SpriteRenderer>().sprite);
+		Assert.Equal(1f / 1250f, boss.transform.Find("Bar").Find("HealthBarForeground").localScale.x, 5);
+		Game.Run("wait 0.2");
+		Assert.Same(normal, boss.GetComponent<SpriteRenderer>().sprite);
+		for (int hit = 2; hit <= 1251; hit++) {
+			GameController.CurrentHealth = GameController.TotalHealth = 100;
+			Spawn(menu.UserBullet, boss.transform.position);
+			Game.Run("wait 0.02");
+			if (hit < 1251)
+				Assert.Equal(hit >= 5 ? 2 : 0, Names(boss).Count(name => name == "BossOnFire(Clone)"));
+		}
+		Assert.Null(GameObject.Find("Boss5(Clone)"));
+		Assert.NotNull(GameObject.Find("BasicExplosion(Clone)"));
+		GameObject medal = GameObject.Find("Medal(Clone)");
+		Game.Player().transform.position = medal.transform.position;
+		Game.Run("wait 0.02");
+		Assert.Null(GameObject.Find("Medal(Clone)"));
+		Assert.Equal("1", Game.Text("TotalMedals"));
+	}
 }
