@@ -259,4 +259,135 @@ public class FightTests {
 		Assert.Null(GameObject.Find("Medal(Clone)"));
 		Assert.Equal("1", Game.Text("TotalMedals"));
 	}
+
+	static bool MapMusicPlays() {
+		return Host.Scene().Any(g => g.GetComponent<AudioSource>() != null && g.GetComponent<AudioSource>().isPlaying && g.GetComponent<AudioSource>().clip.name.StartsWith("Map"));
+	}
+
+	[Fact]
+	public void PauseStopsTimeAndMusicUntilResumeAndHomeClearsTheFight() {
+		MenuManager menu = Game.Play(1);
+		Game.Run("press fireMissile", "press PauseButton");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(menu.PauseMenuCanvas.activeSelf);
+		Assert.False(MapMusicPlays());
+		Vector3 enemy = GameObject.Find("SevenAttacker4").transform.position;
+		Game.Run("wait 1");
+		Assert.Equal(enemy, GameObject.Find("SevenAttacker4").transform.position);
+		Game.Run("press PauseMenu ResumeButton", "wait 0.1");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(menu.PauseMenuCanvas.activeSelf);
+		Assert.True(MapMusicPlays());
+		Assert.True(GameObject.Find("SevenAttacker4").transform.position.x < enemy.x);
+		Game.Run("press PauseButton", "press PauseMenu HomeButton", "wait 0.1");
+		Assert.True(menu.MainMenuCanvas.activeSelf);
+		Assert.False(menu.Level1.activeSelf);
+		Assert.Equal(0, menu.EnemyController.transform.childCount);
+		Assert.Null(Game.Player());
+		Assert.Equal(5, PlayerPrefs.GetInt("TotalMissiles"));
+		Assert.Equal(GameController.States.MainMenu, GameController.GetState());
+	}
+
+	[Fact]
+	public void GameOverComesAfterTheFighterIsLostAndEveryThirdShowsAnAd() {
+		MenuManager menu = Game.Play(1);
+		for (int round = 1; round <= 3; round++) {
+			Vector3 last = Game.Player().transform.position;
+			Game.Run("press fireMissile");
+			Object.Destroy(Game.Player());
+			Game.Run("wait 0.1");
+			Assert.Contains(Host.Scene(), g => g.name == "AircraftExplosion(Clone)" && g.transform.position == last);
+			Game.Run("wait 1.3");
+			Assert.False(menu.GameOverCanvas.activeSelf);
+			string printed = Printed("wait 0.2");
+			Assert.True(menu.GameOverCanvas.activeSelf);
+			Assert.Equal(0f, Time.timeScale);
+			Assert.Equal(5, PlayerPrefs.GetInt("TotalMissiles"));
+			Assert.Equal(round == 3, printed.Contains("interstitial"));
+			Game.Run("press GameOverMenu RestartButton", "wait 0.1");
+			Assert.NotNull(Game.Player());
+			Assert.False(menu.GameOverCanvas.activeSelf);
+			Assert.Equal(new List<string> { "SevenAttackers(Clone)" }, Names(menu.EnemyController));
+		}
+		Object.Destroy(Game.Player());
+		Game.Run("wait 2", "press GameOverMenu HomeButton", "wait 0.1");
+		Assert.True(menu.MainMenuCanvas.activeSelf);
+		Assert.False(menu.GameOverCanvas.activeSelf);
+		Assert.Equal(GameController.States.MainMenu, GameController.GetState());
+	}
+
+	[Fact]
+	public void WallsStandJustOutsideTheViewAndRemoveProjectiles() {
+		Game.Play(1);
+		Assert.Equal(12.2f, GameObject.Find("RightCollider").transform.position.x, 2);
+		Assert.Equal(-12.2f, GameObject.Find("LeftCollider").transform.position.x, 2);
+		Assert.Equal(2f + 5.7375f + 2f, GameObject.Find("TopCollider").transform.position.y, 2);
+		Assert.Equal(2f - 5.7375f - 2f, GameObject.Find("BottomCollider").transform.position.y, 2);
+		Spawn(Load("Prefabs/TankBullet"), new Vector3(0f, 8f, 0f));
+		Game.Run("wait 0.05");
+		Assert.Equal(0, Count("TankBullet(Clone)"));
+		Assert.Equal(new List<string> { "16.7 ms (60 fps)" }, Host.Labels);
+	}
+
+	[Fact]
+	public void AdsStartAndTheTestSuiteOpensFiveSecondsLater() {
+		Game.Start();
+		string printed = Printed("wait 4.9");
+		Assert.Contains("HeyzapAds: started", printed);
+		Assert.DoesNotContain("test suite", printed);
+		Assert.Contains("test suite opened", Printed("wait 0.2"));
+	}
+
+	[Fact]
+	public void MovementScriptSteersTowardsTouchesLeftOfTheMissileButton() {
+		MenuManager menu = Game.Play(1);
+		menu.GamePlayCanvas.AddComponent<MovementScript>();
+		Game.Run("touch 100 600", "wait 0.5");
+		Vector3 player = Game.Player().transform.position;
+		Assert.True(player.x < -3f && player.y > 2f);
+		Game.Run("release", "touch 1100 600", "wait 0.5");
+		Assert.Equal(player.x, Game.Player().transform.position.x, 1);
+	}
+
+	[Fact]
+	public void DragScriptFollowsTouchesOnTheLeftHalf() {
+		Game.Play(1);
+		GameObject player = Game.Player();
+		player.AddComponent<DragScript>();
+		Game.Run("wait 0.5");
+		Assert.Equal(new Vector3(-3f, 2f, -5f), player.transform.position);
+		Game.Run("touch 320 540", "wait 1");
+		Vector3 moved = player.transform.position;
+		Assert.True(moved.x < -3f && moved.y > 2f);
+		Game.Run("release", "touch 1000 100", "release", "wait 3");
+		Assert.True(player.transform.position.x < moved.x);
+	}
+
+	[Fact]
+	public void FlameThrowerParticlesDestroyTheFighter() {
+		Game.Play(1);
+		GameObject flame = new GameObject("FlameThrower");
+		FlameThrower thrower = flame.AddComponent<FlameThrower>();
+		GameObject part = Game.Player().transform.Find("SuicideAttack").gameObject;
+		typeof(FlameThrower).GetMethod("OnParticleCollision", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(thrower, new object[] { part });
+		Game.Run("wait 0.02");
+		Assert.Null(Game.Player());
+	}
+
+	[Fact]
+	public void TheLaserSoundLoopsUntilTheLaserHasStartedAndEnded() {
+		Game.Play(1);
+		GameObject laser = SoundManager.instance.PlayPointSoundForLaser(SoundManager.SoundType.SoundLaser);
+		AudioSource sound = laser.GetComponent<AudioSource>();
+		Assert.True(sound.isPlaying && sound.loop);
+		GameController.LaserStarted = true;
+		Game.Run("wait 0.5");
+		Assert.True(sound.isPlaying);
+		GameController.LaserEnded = true;
+		Game.Run("wait 0.02");
+		Assert.False(sound.isPlaying);
+		Assert.False(GameController.LaserStarted || GameController.LaserEnded);
+		Game.Run("wait 1.1");
+		Assert.True(laser == null);
+	}
 }
