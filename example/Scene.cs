@@ -100,7 +100,7 @@ public static class Scene {
 		m.LevelNumber = Label("LevelNumber", m.LevelSelectionCanvas, "Level 1");
 
 		m.FighterSelectionCanvas = Node("FighterSelectionCanvas", null, false);
-		m.Fighters = Row("Fighter", m.FighterSelectionCanvas, 13, 3, 8);
+		m.Fighters = Row("Fighter", m.FighterSelectionCanvas, 13, 0, 1, 2, 3, 8);
 		m.FighterSelectionLock = Node("FighterSelectionLock", m.FighterSelectionCanvas, false);
 
 		m.UpgradesCanvas = Node("UpgradesCanvas", null, false);

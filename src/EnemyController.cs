@@ -8,7 +8,7 @@ public class EnemyController : MonoBehaviour {
 
 	public float startTime;
 	public string GamePhase;
-	public float WaveGap = 20f;
+	public float WaveGap = 15f;
 	private int NextWave = 1;
 
 	// Update is called once per frame
