@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -76,23 +77,35 @@ public static class Program {
 		Console.WriteLine("no active component has " + method);
 	}
 
+	// A run of three or more objects of one name, such as a stream of bullets, is printed on one line.
 	static void Show() {
-		Console.WriteLine("state " + GameController.GetState() + ", time scale " + Time.timeScale);
+		List<string[]> lines = new List<string[]>();
 		foreach (GameObject g in Host.Scene().Where(g => g.transform.parent == null))
-			Print(g, 1);
+			Print(g, 1, lines);
+		Console.WriteLine("state " + GameController.GetState() + ", time scale " + Time.timeScale);
+		for (int i = 0; i < lines.Count; i++) {
+			int same = 1;
+			while (i + same < lines.Count && lines[i + same][0] == lines[i][0])
+				same++;
+			if (same < 3)
+				same = 1;
+			string[] last = lines[i + same - 1];
+			Console.WriteLine(lines[i][0] + " " + lines[i][1] + (same > 1 ? (last[1] == lines[i][1] ? "" : " .. " + last[1]) + " x" + same : ""));
+			i += same - 1;
+		}
 		foreach (string label in Host.Labels)
 			Console.WriteLine("  label \"" + label + "\"");
 	}
 
-	static void Print(GameObject g, int depth) {
+	static void Print(GameObject g, int depth, List<string[]> lines) {
 		if (!g.activeSelf)
 			return;
 		Text text = g.GetComponent<Text>();
 		AudioSource sound = g.GetComponent<AudioSource>();
-		Console.WriteLine(new string(' ', depth * 2) + g.name + " " + g.transform.position
+		lines.Add(new string[] { new string(' ', depth * 2) + g.name, g.transform.position
 			+ (text != null ? " \"" + text.text + "\"" : "")
-			+ (sound != null && sound.isPlaying ? " playing " + sound.clip.name : ""));
+			+ (sound != null && sound.isPlaying ? " playing " + sound.clip.name : "") });
 		foreach (Transform child in g.transform)
-			Print(child.gameObject, depth + 1);
+			Print(child.gameObject, depth + 1, lines);
 	}
 }

@@ -59,8 +59,9 @@ public static class Scene {
 		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 	}
 
+	// A silent clip a tenth of a second long.
 	static AudioClip Clip(string name) {
-		return AudioClip.Create(name, 44100, 1, 44100, false);
+		return AudioClip.Create(name, 4410, 1, 44100, false);
 	}
 
 	// An enemy with its script, a collider and the shared aircraft explosion.
