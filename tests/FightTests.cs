@@ -209,16 +209,21 @@ public class FightTests {
 		Assert.Null(GameObject.Find("SevenAttacker4"));
 	}
 
+	// Level 5's boss alone, at x on the fighter's height, with the waves cleared.
+	static GameObject Boss(float x) {
+		EnemyController controller = Game.Play(5).EnemyController.GetComponent<EnemyController>();
+		controller.DestroyAllChildren();
+		controller.GamePhase = "Boss";
+		return Spawn(Load("Prefabs/Waves/Level5/Boss"), new Vector3(x, 2f, 0f));
+	}
+
 	static string Phase(GameObject boss) {
 		return (string)typeof(Boss5).GetField("BossState", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(boss.GetComponent<Boss5>());
 	}
 
 	[Fact]
 	public void TheBossCyclesItsPhases() {
-		MenuManager menu = Game.Play(5);
-		menu.EnemyController.GetComponent<EnemyController>().DestroyAllChildren();
-		menu.EnemyController.GetComponent<EnemyController>().GamePhase = "Boss";
-		GameObject boss = Spawn(Load("Prefabs/Waves/Level5/Boss"), new Vector3(14f, 2f, 0f));
+		GameObject boss = Boss(14f);
 		Object.Destroy(Game.Player().GetComponent<BoxCollider2D>());
 		List<string> phases = new List<string> { "Fire" };
 		for (int frame = 0; frame < 60 * 240 && phases.Count < 6; frame++) {
@@ -232,13 +237,11 @@ public class FightTests {
 
 	[Fact]
 	public void HitsFlashAndBurnTheBossUntilItDiesLeavingAMedal() {
-		MenuManager menu = Game.Play(5);
-		menu.EnemyController.GetComponent<EnemyController>().DestroyAllChildren();
-		menu.EnemyController.GetComponent<EnemyController>().GamePhase = "Boss";
-		GameObject boss = Spawn(Load("Prefabs/Waves/Level5/Boss"), new Vector3(6f, 2f, 0f));
+		GameObject boss = Boss(6f);
+		GameObject bullet = Object.FindObjectOfType<MenuManager>().UserBullet;
 		Game.Run("wait 0.02");
 		Sprite normal = boss.GetComponent<SpriteRenderer>().sprite;
-		Spawn(menu.UserBullet, boss.transform.position);
+		Spawn(bullet, boss.transform.position);
 		Game.Run("wait 0.02");
 		Assert.NotSame(normal, boss.GetComponent<SpriteRenderer>().sprite);
 		Assert.Equal(1f / 1250f, boss.transform.Find("Bar").Find("HealthBarForeground").localScale.x, 5);
@@ -246,7 +249,7 @@ public class FightTests {
 		Assert.Same(normal, boss.GetComponent<SpriteRenderer>().sprite);
 		for (int hit = 2; hit <= 1251; hit++) {
 			GameController.CurrentHealth = GameController.TotalHealth = 100;
-			Spawn(menu.UserBullet, boss.transform.position);
+			Spawn(bullet, boss.transform.position);
 			Game.Run("wait 0.02");
 			if (hit < 1251)
 				Assert.Equal(hit >= 5 ? 2 : 0, Names(boss).Count(name => name == "BossOnFire(Clone)"));

@@ -6,6 +6,8 @@ using System.Collections.Generic;
 namespace UnityEngine {
 
 	public class Object {
+		static long created;
+		internal readonly long id = ++created;
 		string objectName;
 		internal bool destroyed;
 
