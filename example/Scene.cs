@@ -144,6 +144,7 @@ public static class Scene {
 		Label("TotalMedals", m.TopBar, "0");
 
 		m.cnJoyStick = Node("Joystick").AddComponent<CNJoystick>();
+		m.Movement = m.cnJoyStick.gameObject;
 		m.EnemyController = Node("EnemyController", null, false);
 		m.EnemyController.AddComponent<EnemyController>();
 		m.Level1 = City();
