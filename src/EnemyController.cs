@@ -22,7 +22,7 @@ public class EnemyController : MonoBehaviour {
 				wave = Resources.Load("Prefabs/Waves/" + level + "/Boss") as GameObject;
 			}
 			if (wave != null) {
-				GameObject spawned = Instantiate(wave, wave.transform.position, wave.transform.rotation) as GameObject;
+				GameObject spawned = Instantiate(wave) as GameObject;
 				spawned.transform.parent = gameObject.transform;
 			}
 			NextWave++;
