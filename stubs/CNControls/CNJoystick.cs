@@ -4,8 +4,7 @@ using UnityEngine;
 
 public class CNAbstractController : MonoBehaviour {
 	public enum Anchors {
-		LeftBottom,
-		RightBottom
+		LeftBottom
 	}
 
 	public Anchors Anchor;
@@ -63,8 +62,8 @@ public class CNJoystick : CNAbstractController {
 		}
 	}
 
+	// The LeftBottom anchor's corner: the lower left quarter of the screen.
 	bool InCorner(Vector2 position) {
-		bool left = position.x < Screen.width / 2f;
-		return position.y < Screen.height / 2f && (Anchor == Anchors.LeftBottom ? left : !left);
+		return position.x < Screen.width / 2f && position.y < Screen.height / 2f;
 	}
 }

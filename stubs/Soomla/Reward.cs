@@ -8,12 +8,10 @@ namespace Soomla {
 	public abstract class Reward {
 		private static HashSet<string> owned = new HashSet<string>();
 
-		public string ID;
-		public string Name;
+		string ID;
 
-		protected Reward(string id, string name) {
+		protected Reward(string id) {
 			ID = id;
-			Name = name;
 		}
 
 		public bool Owned {
@@ -36,7 +34,7 @@ namespace Soomla {
 		public string AssociatedItemId;
 		public int Amount;
 
-		public VirtualItemReward(string rewardId, string name, string associatedItemId, int amount) : base(rewardId, name) {
+		public VirtualItemReward(string rewardId, string name, string associatedItemId, int amount) : base(rewardId) {
 			AssociatedItemId = associatedItemId;
 			Amount = amount;
 		}

@@ -14,12 +14,10 @@ namespace Soomla.Store {
 
 	public abstract class VirtualItem {
 		public string Name;
-		public string Description;
 		public string ItemId;
 
 		protected VirtualItem(string name, string description, string itemId) {
 			Name = name;
-			Description = description;
 			ItemId = itemId;
 		}
 	}
@@ -31,11 +29,9 @@ namespace Soomla.Store {
 
 	public class MarketItem {
 		public string ProductId;
-		public double Price;
 
 		public MarketItem(string productId, double price) {
 			ProductId = productId;
-			Price = price;
 		}
 	}
 
