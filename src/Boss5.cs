@@ -52,6 +52,10 @@ public class Boss5 : MonoBehaviour {
     bool BigBombLoaded = false;
     GameObject BigBombGameObject;
     bool FireRoutineCalled = false;
+    /// <summary>
+    /// The Fire chain that Update started last, so a new alignment stops it before starting its own.
+    /// </summary>
+    Coroutine FireRoutine;
     private Sprite NormalSprite;
     private Sprite HitSprite;
     private SpriteRenderer spr;
@@ -182,7 +186,8 @@ public class Boss5 : MonoBehaviour {
                             {
                                 StartCoroutine(MoreMissiles());
                             }
-                            Vector3 newPosition = GameObject.FindGameObjectWithTag("Player").transform.position;
+                            // With no player left, the shot keeps its rotation.
+                            Vector3 newPosition = GameObject.FindGameObjectWithTag("Player") != null ? GameObject.FindGameObjectWithTag("Player").transform.position : MissileGameObject.transform.position;
                             // The angle points from the player to the missile, so the object's
                             // local left axis faces the player. With the player straight to the
                             // left, rotZ is 0.
@@ -232,8 +237,13 @@ public class Boss5 : MonoBehaviour {
                                 if (FireRoutineCalled == false)
                                 {
                                     // Fire keeps rescheduling itself every second only while the
-                                    // cached heights stay within 0.02.
-                                    StartCoroutine(Fire(0f));
+                                    // cached heights stay within 0.02. A chain still pending from
+                                    // the last alignment is stopped, so one chain runs.
+                                    if (FireRoutine != null)
+                                    {
+                                        StopCoroutine(FireRoutine);
+                                    }
+                                    FireRoutine = StartCoroutine(Fire(0f));
                                     FireRoutineCalled = true;
                                 }
                             }
@@ -283,7 +293,8 @@ public class Boss5 : MonoBehaviour {
                         else
                         {
                             SplitMissileLoaded = true;
-                            Vector3 newPosition = GameObject.FindGameObjectWithTag("Player").transform.position;
+                            // With no player left, the shot keeps its rotation.
+                            Vector3 newPosition = GameObject.FindGameObjectWithTag("Player") != null ? GameObject.FindGameObjectWithTag("Player").transform.position : SplitMissileGameObject.transform.position;
                             Vector3 difference = SplitMissileGameObject.transform.position - newPosition;
                             if (difference != Vector3.zero)
                             {
@@ -337,7 +348,8 @@ public class Boss5 : MonoBehaviour {
                         else
                         {
                             SplitBombLoaded = true;
-                            Vector3 newPosition = GameObject.FindGameObjectWithTag("Player").transform.position;
+                            // With no player left, the shot keeps its rotation.
+                            Vector3 newPosition = GameObject.FindGameObjectWithTag("Player") != null ? GameObject.FindGameObjectWithTag("Player").transform.position : SplitBombGameObject.transform.position;
                             Vector3 difference = SplitBombGameObject.transform.position - newPosition;
                             if (difference != Vector3.zero)
                             {
@@ -390,7 +402,8 @@ public class Boss5 : MonoBehaviour {
                         else
                         {
                             BigBombLoaded = true;
-                            Vector3 newPosition = GameObject.FindGameObjectWithTag("Player").transform.position;
+                            // With no player left, the shot keeps its rotation.
+                            Vector3 newPosition = GameObject.FindGameObjectWithTag("Player") != null ? GameObject.FindGameObjectWithTag("Player").transform.position : BigBombGameObject.transform.position;
                             Vector3 difference = BigBombGameObject.transform.position - newPosition;
                             if (difference != Vector3.zero)
                             {
@@ -450,7 +463,7 @@ public class Boss5 : MonoBehaviour {
             bullet.GetComponent<EnemyBulletScript>().BulletSpeedFactor = 0.1f;
             if (FireCompleted == false)
             {
-                StartCoroutine(Fire(1f));
+                FireRoutine = StartCoroutine(Fire(1f));
             }
         }
     }

@@ -39,7 +39,8 @@ public class Drones : MonoBehaviour
 				SetToAttack = true;
 			}
 
-			if (SetToAttack) {
+			// With no player left, the drone holds its place.
+			if (SetToAttack && GameObject.FindGameObjectWithTag ("Player") != null) {
 				// The second leg goes to the player's SuicideAttack point, then latches into
 				// chasing the player itself.
 				if (Vector3.Distance (transform.position, GameObject.FindGameObjectWithTag ("Player").transform.Find ("SuicideAttack").position) > .1f && !straightened) {

@@ -21,10 +21,12 @@ public class ImageRepeatercities : MonoBehaviour {
 				images[i].transform.position = new Vector3 (temp.x - speed, temp.y, temp.z); 
 				
 				// The leftmost image is rotated to the end and placed one 20.48 width right of the
-				// new third image.
+				// new third image. The image shifted into this slot has not moved yet, so the slot
+				// is taken again.
 				if (images[i].transform.position.x<=-20.48f) {
 					rearrangeGameobjects();
 					images[3].transform.position=new Vector3 (images[2].transform.position.x+20.48f, temp.y, temp.z);
+					i--;
 				}
 			}
 		}	

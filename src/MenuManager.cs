@@ -65,6 +65,8 @@ public class MenuManager : MonoBehaviour {
 	
 	//Fire Continuously
 	private bool PointerIsDown;
+	// The fire chain that runs now, stopped when a new press starts its own.
+	private Coroutine FireRoutine;
 
 	//Store JetNames
 	public string[] FighterNames = new string[] {"Normandy", 
@@ -259,7 +261,7 @@ public class MenuManager : MonoBehaviour {
 			GameObject mygameobject = GameObject.FindGameObjectWithTag("Player");
 			// The bullet spawns 1.5 units ahead of the player on x.
 			GameObject bulletPrefab = Instantiate(UserBullet, new Vector3(mygameobject.transform.position.x + 1.5f, mygameobject.transform.position.y,mygameobject.transform.position.z), Quaternion.identity) as GameObject;
-			StartCoroutine(fire(0.5f));
+			FireRoutine = StartCoroutine(fire(0.5f));
 		}
 	}
 
@@ -267,7 +269,9 @@ public class MenuManager : MonoBehaviour {
 	public void onPointerDown() {
 		PointerIsDown = true;
 		// A gap of 0 makes the first shot come without the 0.5 s delay.
-		StartCoroutine(fire(0));
+		if(FireRoutine != null)
+			StopCoroutine(FireRoutine);
+		FireRoutine = StartCoroutine(fire(0));
 	}
 
 	//When Fire Button Released
@@ -493,7 +497,7 @@ public class MenuManager : MonoBehaviour {
 
 		EnemyController.GetComponent<EnemyController>().DestroyAllChildren();
 		GameController.LaserEnded = true;
-		LogoScreenCanvas.SetActive(true);
+		LevelSelectionCanvas.SetActive(true);
 		EnemyController.SetActive(false);
 		cnJoyStick.gameObject.SetActive(false);
 		if( GameObject.FindGameObjectWithTag("Player")!= null) {
@@ -1280,7 +1284,7 @@ public class MenuManager : MonoBehaviour {
 			FighterSelectionCanvas.SetActive(true);
 			FighterUpgradeCanvas.SetActive(false);
 			TopBar.SetActive(true);
-			GameController.ChangeState(GameController.States.MainMenu);
+			GameController.ChangeState(GameController.States.FighterSelection);
 		}
 		else if (currentScreen == "Store") {
 			TopBar.SetActive(false);

@@ -35,6 +35,11 @@ public class MovingCircle : MonoBehaviour {
 		}
 	}
 
+	// The pivot goes with its enemy.
+	void OnDestroy () {
+		Destroy (center.gameObject);
+	}
+
 	void OnTriggerEnter2D (Collider2D other){
 		if (other.gameObject.tag == "Player") {
 			Destroy (other.gameObject);

@@ -13,9 +13,9 @@ public class OneJet : MonoBehaviour {
 	int EnemyHealth = 1;
 	public GameObject AircraftExplosion;
 	/// <summary>
-	/// This is static and so shared by every OneJet. Each Start resets it for all of them.
+	/// Each jet keeps its own flag, so another jet's Start leaves this jet's missile timing alone.
 	/// </summary>
-	public static bool MissileLoaded = false;
+	public bool MissileLoaded = false;
 	bool MissileFired;
 	GameObject MissileGameObject;
 	bool FireStarted;
@@ -86,7 +86,8 @@ public class OneJet : MonoBehaviour {
 							// flags 8 seconds later, and then a new missile is spawned.
 							MissileLoaded = true;
 							StartCoroutine (SetNextMissile ());
-							Vector3 PlayerPosition = GameObject.FindGameObjectWithTag ("Player").transform.position;
+							// With no player left, the missile keeps its rotation.
+							Vector3 PlayerPosition = GameObject.FindGameObjectWithTag ("Player") != null ? GameObject.FindGameObjectWithTag ("Player").transform.position : MissileGameObject.transform.position;
 
 							// The angle of the vector from the player to the missile turns the
 							// missile's local +x away from the player.

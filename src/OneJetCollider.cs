@@ -7,6 +7,8 @@ public class OneJetCollider : MonoBehaviour {
 	/// trigger.
 	/// </summary>
 	bool triggerStay;
+	// The DelayedFire chain that runs now, stopped when the player enters again.
+	Coroutine FireRoutine;
 	// Use this for initialization
 	void Start () {
 	
@@ -18,7 +20,9 @@ public class OneJetCollider : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D other) {
 		if (other.gameObject.tag == "Player" && triggerStay == false) {
-			StartCoroutine (DelayedFire());
+			if (FireRoutine != null)
+				StopCoroutine (FireRoutine);
+			FireRoutine = StartCoroutine (DelayedFire());
 			triggerStay = true;
 		}
 	}
@@ -33,7 +37,7 @@ public class OneJetCollider : MonoBehaviour {
 		fire ();
 		yield return new WaitForSeconds (1);
         if(triggerStay == true)
-		    StartCoroutine (DelayedFire());
+		    FireRoutine = StartCoroutine (DelayedFire());
 	}
 
 	void OnTriggerExit2D(Collider2D other) {
@@ -49,8 +53,7 @@ public class OneJetCollider : MonoBehaviour {
 			float step = speed * Time.deltaTime;
 			Vector3 playerPos = GameObject.FindGameObjectWithTag ("Player").transform.position;
 			// The parent is moved toward the player's y at 3 units per second with x unchanged.
-			// The start point is taken from this collider, not the parent.
-			transform.parent.position = Vector3.MoveTowards(transform.position, new Vector3(transform.position.x, playerPos.y, transform.position.z), step);
+			transform.parent.position = Vector3.MoveTowards(transform.parent.position, new Vector3(transform.parent.position.x, playerPos.y, transform.parent.position.z), step);
 		}
 	}
 }

@@ -53,7 +53,7 @@ using UnityEngine;
 		{
 		}
 
-		private void OnColliderEnter2D(Collision2D collision)
+		private void OnCollisionEnter2D(Collision2D collision)
 		{
 			Debug.Log(collision.gameObject.name);
 		}

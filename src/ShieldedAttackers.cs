@@ -45,8 +45,9 @@ public class ShieldedAttackers : MonoBehaviour {
 				if(this.transform.parent.Find("ShieldedAttackersA") != null)
 				{
 					this.transform.parent.Find("ShieldedAttackersA").name = "ShieldedAttackers1";
-					// Assumes ShieldedAttackersB exists whenever ShieldedAttackersA does.
-					this.transform.parent.Find("ShieldedAttackersB").name = "ShieldedAttackers2";
+					// ShieldedAttackersB may already have been shot down while parked.
+					if(this.transform.parent.Find("ShieldedAttackersB") != null)
+						this.transform.parent.Find("ShieldedAttackersB").name = "ShieldedAttackers2";
 					
 				}
 				
@@ -215,7 +216,8 @@ public class ShieldedAttackers : MonoBehaviour {
 					if(this.transform.parent.Find("ShieldedAttackersA") != null)
 					{
 						this.transform.parent.Find("ShieldedAttackersA").name = "ShieldedAttackers1";
-						this.transform.parent.Find("ShieldedAttackersB").name = "ShieldedAttackers2";
+						if(this.transform.parent.Find("ShieldedAttackersB") != null)
+							this.transform.parent.Find("ShieldedAttackersB").name = "ShieldedAttackers2";
 					}
 				}
 				

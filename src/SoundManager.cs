@@ -9,6 +9,7 @@ public class SoundManager : MonoBehaviour {
 		
 	public AudioSource audioSource;
 	AudioSource MapAudioSource;
+	AudioSource LaserAudioSource;
 		
 	public AudioClip MenuTrackClip;
 	public AudioClip BlastClip;
@@ -189,17 +190,17 @@ public class SoundManager : MonoBehaviour {
 
 				 Mygo = new GameObject("audioclip");
 				
-				// Replaces the public audioSource, so a later changeAudioSourceClip plays on this
-				// laser object.
-				audioSource = Mygo.AddComponent<AudioSource>();
-				audioSource.clip = clip;
-				audioSource.loop = true;
+				// Kept apart from the public audioSource, so changeAudioSourceClip still plays on
+				// the music source.
+				LaserAudioSource = Mygo.AddComponent<AudioSource>();
+				LaserAudioSource.clip = clip;
+				LaserAudioSource.loop = true;
 				
 				
 			   
 				if(timeIsOn == 1)
 				{
-					audioSource.Play();
+					LaserAudioSource.Play();
 				}	
 
 				
@@ -287,7 +288,7 @@ public class SoundManager : MonoBehaviour {
 		if(GameController.LaserStarted &&  GameController.LaserEnded)
 		{
 				
-				audioSource.Stop();
+				LaserAudioSource.Stop();
 				AudioClip clip = GetClip(MyType);
 				GameObject.DestroyObject(Mygo, clip.length);
 				GameController.LaserStarted = false;

@@ -122,8 +122,8 @@ public class SpecialSquad : MonoBehaviour {
 					MissileLoaded = true;
 					StartCoroutine(SetNextMissile());
 					
-					// Requires an object tagged Player to exist at this moment.
-					Vector3 playerTransform = GameObject.FindGameObjectWithTag("Player").transform.position;
+					// With no player left, the missile keeps its rotation.
+					Vector3 playerTransform = GameObject.FindGameObjectWithTag("Player") != null ? GameObject.FindGameObjectWithTag("Player").transform.position : MissileGameObject.transform.position;
 					Vector3 diffTransform = MissileGameObject.transform.position - playerTransform;
 					
 					 if(diffTransform != Vector3.zero)
@@ -155,14 +155,17 @@ public class SpecialSquad : MonoBehaviour {
 					{
 						
 						// Whichever member crossed the threshold moves itself and its partner by
-						// 0.01 per frame. Find needs the partner still under the same parent.
+						// 0.01 per frame. A partner already destroyed is left out.
 						if(cp.y > 0f)
 						{
 							gameObject.transform.position = new Vector3(cp.x, cp.y - 0.01f, cp.z);
 							
-							GameObject thirdClone = gameObject.transform.parent.Find(ThirdClone).gameObject;
-							Vector3 temp = thirdClone.transform.position;
-							thirdClone.transform.position = new Vector3(temp.x, temp.y + 0.01f, temp.z);
+							if(gameObject.transform.parent.Find(ThirdClone) != null)
+							{
+								GameObject thirdClone = gameObject.transform.parent.Find(ThirdClone).gameObject;
+								Vector3 temp = thirdClone.transform.position;
+								thirdClone.transform.position = new Vector3(temp.x, temp.y + 0.01f, temp.z);
+							}
 							
 						}
 						else
@@ -174,13 +177,17 @@ public class SpecialSquad : MonoBehaviour {
 					if(gameObject.name == ThirdClone)
 					{
 						
-						if(cp.y > 0f)
+						// The lower member rises to y 5 as the upper one drops to y 0.
+						if(cp.y < 5f)
 						{
 							gameObject.transform.position = new Vector3(cp.x, cp.y + 0.01f, cp.z);
 							
-							GameObject secondClone = gameObject.transform.parent.Find(SecondClone).gameObject;
-							Vector3 temp = secondClone.transform.position;
-							secondClone.transform.position = new Vector3(temp.x, temp.y - 0.01f, temp.z);
+							if(gameObject.transform.parent.Find(SecondClone) != null)
+							{
+								GameObject secondClone = gameObject.transform.parent.Find(SecondClone).gameObject;
+								Vector3 temp = secondClone.transform.position;
+								secondClone.transform.position = new Vector3(temp.x, temp.y - 0.01f, temp.z);
+							}
 							
 						}
 						else

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Flies left until x ≤ 1, then moves in y by 0.1 per frame toward 2.1 or 2.9. On reaching one of
-/// them it resumes flying left.
+/// Flies left until x ≤ 1, then moves in y by 0.1 per frame toward 2.1 or 2.9. Once at or between
+/// them, within half a step, it resumes flying left.
 /// </summary>
 public class SuicideAttackersA : MonoBehaviour {
 
@@ -26,7 +26,7 @@ public class SuicideAttackersA : MonoBehaviour {
 					Destroy(gameObject);
 				}
 			}
-			else if(Mathf.Approximately(pos.y,2.1f) || Mathf.Approximately(pos.y,2.9f)){
+			else if(pos.y > 2.05f && pos.y < 2.95f){
 				gameObject.transform.position = new Vector3(pos.x - 0.1f,pos.y,pos.z);
 				if(gameObject.transform.position.x < -10)
 				{

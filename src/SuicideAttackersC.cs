@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Flies left until x ≤ 1, then splits outward. From y ≥ 2.9 it climbs to 5, from y ≤ 2.1 it drops
-/// to 0.5, and it then flies left along that line.
+/// Flies left until x ≤ 1, then splits outward. From y ≥ 2.5 it climbs to 5, from below it drops
+/// to 0.5, and once at that line, within half a step, it flies left along it.
 /// </summary>
 public class SuicideAttackersC : MonoBehaviour {
 
@@ -23,17 +23,17 @@ public class SuicideAttackersC : MonoBehaviour {
 			if(pos.x > 1){
 				gameObject.transform.position = new Vector3(pos.x - 0.1f,pos.y,pos.z);
 			}
-			else if(Mathf.Approximately(pos.y,5f) || Mathf.Approximately(pos.y,0.5f)){
+			else if(pos.y > 4.95f || pos.y < 0.55f){
 				gameObject.transform.position = new Vector3(pos.x - 0.1f,pos.y,pos.z);
 				if(gameObject.transform.position.x < -10)
 				{
 					Destroy(gameObject);
 				}
 			}
-			else if(pos.y >= 2.9f && pos.y < 5){
+			else if(pos.y >= 2.5f && pos.y < 5){
 				gameObject.transform.position = new Vector3(pos.x ,pos.y + 0.1f ,pos.z);
 			}
-			else if(pos.y <= 2.1f && pos.y > 0.5f){
+			else if(pos.y < 2.5f && pos.y > 0.5f){
 				gameObject.transform.position = new Vector3(pos.x ,pos.y - 0.1f,pos.z);
 			}
 		}

@@ -28,6 +28,17 @@ public class FightTests {
 		return renderer == null ? Mathf.Abs(background.transform.position.x) : renderer.material.mainTextureOffset.x;
 	}
 
+	// How many objects of that name appear over the next frames.
+	static int Spawned(string name, float seconds) {
+		HashSet<GameObject> seen = new HashSet<GameObject>(Host.Scene().Where(g => g.name == name));
+		int before = seen.Count;
+		for (int frame = 0; frame < seconds * 60; frame++) {
+			Host.Step();
+			seen.UnionWith(Host.Scene().Where(g => g.name == name));
+		}
+		return seen.Count - before;
+	}
+
 	static GameObject Load(string path) {
 		return (GameObject)Resources.Load(path);
 	}
@@ -74,6 +85,17 @@ public class FightTests {
 	}
 
 	[Fact]
+	public void GreenLandHillsKeepTheirSpacingWhenTheFirstWraps() {
+		ImageRepeatercities hills = Game.Play(4).Level4.GetComponent<ImageRepeatercities>();
+		foreach (GameObject image in hills.images)
+			image.transform.position = new Vector3(image.transform.position.x - 20.47f, 0f, 0f);
+		Game.Run("wait 0.02");
+		Assert.Equal("Hills1", hills.images[0].name);
+		for (int i = 1; i < 4; i++)
+			Assert.Equal(20.48f, hills.images[i].transform.position.x - hills.images[i - 1].transform.position.x, 3);
+	}
+
+	[Fact]
 	public void EnemyControllerSpawnsWavesInOrderThenTheBossAndReplaysAfterClearing() {
 		MenuManager menu = Game.Play(5);
 		EnemyController controller = menu.EnemyController.GetComponent<EnemyController>();
@@ -116,6 +138,8 @@ public class FightTests {
 		Assert.Equal(2, Count("Bullet(Clone)"));
 		Game.Run("press onPointerUp", "wait 1");
 		Assert.Equal(0, Count("Bullet(Clone)"));
+		Game.Run("press onPointerDown", "wait 0.1", "press onPointerUp", "press onPointerDown", "wait 0.1");
+		Assert.Equal(2, Spawned("Bullet(Clone)", 1f));
 	}
 
 	[Fact]
@@ -199,6 +223,77 @@ public class FightTests {
 		Assert.Null(Game.Player());
 	}
 
+	static GameObject Wave(int level, int n) {
+		return Spawn(Load("Prefabs/Waves/Level" + level + "/" + n), Vector3.zero);
+	}
+
+	[Fact]
+	public void DronesHoldTheirPlaceOnceThePlayerIsLost() {
+		Game.Play(4);
+		GameObject drone = Wave(4, 5).transform.Find("UpperDrones").Find("Drone").gameObject;
+		Game.Run("wait 3");
+		Object.Destroy(Game.Player());
+		Assert.DoesNotContain("Exception", Printed("wait 0.1"));
+		Vector3 held = drone.transform.position;
+		Game.Run("wait 0.5");
+		Assert.Equal(held, drone.transform.position);
+	}
+
+	[Fact]
+	public void ShieldedAttackersBringTheNextPairWhenTheParkedOneWasShot() {
+		MenuManager menu = Game.Play(4);
+		GameObject wave = Wave(4, 3);
+		Game.Run("wait 0.1");
+		Spawn(menu.UserBullet, wave.transform.Find("ShieldedAttackersB").position);
+		Spawn(menu.UserBullet, wave.transform.Find("ShieldedAttackersB").position);
+		Game.Run("wait 0.1");
+		Object.Destroy(wave.transform.Find("ShieldedAttackers1").gameObject);
+		Assert.DoesNotContain("Exception", Printed("wait 0.1"));
+		Assert.Equal(new List<string> { "ShieldedAttackers2", "ShieldedAttackers1", "Shield", "ShieldedAttackersA", "ShieldedAttackersB" }, Names(wave));
+	}
+
+	[Fact]
+	public void TheLowerSquadMemberHitFirstRisesToFiveWithOrWithoutItsPartner() {
+		typeof(SpecialSquad).GetField("PositionsSwapped", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+		MenuManager menu = Game.Play(2);
+		Object.Destroy(Game.Player().GetComponent<BoxCollider2D>());
+		GameObject wave = Wave(2, 5);
+		Game.Run("wait 2");
+		Transform lower = wave.transform.Find("6(Clone)");
+		Transform upper = wave.transform.Find("5(Clone)");
+		for (int hit = 0; hit < 31; hit++)
+			Spawn(menu.UserBullet, lower.position);
+		Game.Run("wait 1");
+		Assert.True(lower.position.y > 1f && upper.position.y < 3.5f);
+		Object.Destroy(upper.gameObject);
+		Assert.DoesNotContain("Exception", Printed("wait 7"));
+		Assert.Equal(5f, lower.position.y, 1);
+		Game.Run("wait 1");
+		Assert.Equal(5f, lower.position.y, 1);
+	}
+
+	[Fact]
+	public void SuicideAttackersTurnThenFlyLeftFromAnyHeight() {
+		Game.Play(3);
+		Object.Destroy(Game.Player().GetComponent<BoxCollider2D>());
+		GameObject a = Wave(3, 2);
+		GameObject c = Wave(3, 4);
+		Game.Run("wait 2.2");
+		List<Transform> attackers = new List<Transform> { a.transform.Find("SuicideAttackerA1"), a.transform.Find("SuicideAttackerA2"), c.transform.Find("SuicideAttackerC1"), c.transform.Find("SuicideAttackerC2") };
+		float[] lines = { 2.9f, 2.1f, 5f, 0.5f };
+		for (int i = 0; i < 4; i++)
+			Assert.Equal(lines[i], attackers[i].position.y, 1);
+		attackers[0].position = new Vector3(1f, 2.5f, 0f);
+		attackers[2].position = new Vector3(1f, 2.6f, 0f);
+		attackers[3].position = new Vector3(1f, 2.4f, 0f);
+		float[] x = attackers.Select(t => t.position.x).ToArray();
+		Game.Run("wait 1");
+		for (int i = 0; i < 4; i++)
+			Assert.True(attackers[i].position.x < x[i] - 1f, attackers[i].name);
+		Assert.Equal(5f, attackers[2].position.y, 1);
+		Assert.Equal(0.5f, attackers[3].position.y, 1);
+	}
+
 	[Fact]
 	public void RammingAnEnemyDestroysBoth() {
 		Game.Play(1);
@@ -233,6 +328,21 @@ public class FightTests {
 				phases.Add(Phase(boss));
 		}
 		Assert.Equal(new List<string> { "Fire", "SplitMissile", "SplitBomb", "BigBomb", "Missile", "Fire" }, phases);
+	}
+
+	[Fact]
+	public void TheBossFiresOncePerSecondAfterThePlayerComesBackInLine() {
+		Boss(14f);
+		GameObject player = Game.Player();
+		Object.Destroy(player.GetComponent<BoxCollider2D>());
+		Game.Run("wait 5");
+		while (Spawned("BossBullet(Clone)", 1f / 60f) == 0) {
+		}
+		player.transform.position += new Vector3(0f, 0.5f, 0f);
+		Game.Run("wait 0.2");
+		player.transform.position -= new Vector3(0f, 0.5f, 0f);
+		Game.Run("wait 0.5");
+		Assert.Equal(3, Spawned("BossBullet(Clone)", 3f));
 	}
 
 	[Fact]
@@ -392,5 +502,8 @@ public class FightTests {
 		Assert.False(GameController.LaserStarted || GameController.LaserEnded);
 		Game.Run("wait 1.1");
 		Assert.True(laser == null);
+		SoundManager.instance.changeAudioSourceClip(SoundManager.SoundType.SoundMap2);
+		AudioSource music = SoundManager.instance.audioSource;
+		Assert.True(music.gameObject.name == "SoundManager" && music.isPlaying && music.clip.name == "Map2Clip");
 	}
 }

@@ -98,7 +98,16 @@ public class MenuTests {
 		Game.Run("press LevelMenuPlay", "press LoadUpgrades");
 		OnScreen("FighterUpgradeCanvas", "FighterSelectionCanvas", States.FighterUpgrades);
 		Game.Run("press BackButton FighterUpgrades");
-		OnScreen("FighterSelectionCanvas", "FighterUpgradeCanvas", States.MainMenu);
+		OnScreen("FighterSelectionCanvas", "FighterUpgradeCanvas", States.FighterSelection);
+	}
+
+	[Fact]
+	public void LevelSelectionFromPlayClearsTheFightAndShowsTheLevels() {
+		MenuManager menu = Game.Play(1);
+		Game.Run("press LevelSelection", "wait 0.1");
+		OnScreen("LevelSelectionCanvas", "LogoScreenCanvas", States.LevelSelection);
+		Assert.False(menu.Level1.activeSelf);
+		Assert.Null(Game.Player());
 	}
 
 	[Fact]

@@ -193,8 +193,12 @@ namespace UnityEngine {
 		internal bool awoken;
 		internal bool started;
 
-		public void StartCoroutine(IEnumerator routine) {
-			Host.StartCoroutine(this, routine);
+		public Coroutine StartCoroutine(IEnumerator routine) {
+			return Host.StartCoroutine(this, routine);
+		}
+
+		public void StopCoroutine(Coroutine routine) {
+			Host.StopCoroutine(routine);
 		}
 	}
 
