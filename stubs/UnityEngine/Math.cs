@@ -145,10 +145,6 @@ namespace UnityEngine {
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Clamp01(float value) { return value < 0f ? 0f : value > 1f ? 1f : value; }
-
-		public static bool Approximately(float a, float b) {
-			return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
-		}
 	}
 
 	public static class Random {
