@@ -21,7 +21,7 @@ public static class Program {
 		}
 	}
 
-	// One typed command: wait S, tap X Y, touch X Y, release, press METHOD [ARG] or show.
+	// One typed command: wait S, tap X Y, touch X Y, release, press METHOD [ARG], show or repeat N COMMAND; ...
 	public static void Run(string line) {
 		string[] words = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		switch (words[0]) {
@@ -47,6 +47,12 @@ public static class Program {
 				break;
 			case "show":
 				Show();
+				break;
+			case "repeat":
+				string[] commands = line.Substring(line.IndexOf(words[1]) + words[1].Length).Split(';');
+				for (int i = 0; i < int.Parse(words[1]) && !Host.QuitRequested; i++)
+					foreach (string command in commands)
+						Run(command);
 				break;
 			default:
 				Console.WriteLine("unknown command: " + words[0]);
