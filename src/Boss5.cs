@@ -76,8 +76,8 @@ public class Boss5 : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        NormalSprite = Resources.Load<Sprite>("Enemy/bosses/5") as Sprite;
-        HitSprite = Resources.Load<Sprite>("Enemy/bosses/5b") as Sprite;
+        NormalSprite = Resources.Load<Sprite>("Enemy/bosses/5");
+        HitSprite = Resources.Load<Sprite>("Enemy/bosses/5b");
         spr = gameObject.GetComponent("SpriteRenderer") as SpriteRenderer;
 		// Fire reads these cached gun and player heights, so they must be set before the first
 		// Fire call resumes.
@@ -597,8 +597,8 @@ public class Boss5 : MonoBehaviour {
             if(MyHealth < 0)
             {
                 SoundManager.instance.PlayPointSound(SoundManager.SoundType.SoundBossDeath);
-                GameObject SquareExplosion = Instantiate(Resources.Load("Prefabs/BasicExplosion") as GameObject, gameObject.transform.position, Quaternion.Euler(270f, 0, 0)) as GameObject;
-                GameObject NewGameObject = Instantiate(Resources.Load("Prefabs/Medal") as GameObject, gameObject.transform.position, Quaternion.Euler(0, 0, 0)) as GameObject;
+                Instantiate(Resources.Load("Prefabs/BasicExplosion") as GameObject, gameObject.transform.position, Quaternion.Euler(270f, 0, 0));
+                Instantiate(Resources.Load("Prefabs/Medal") as GameObject, gameObject.transform.position, Quaternion.Euler(0, 0, 0));
                 Destroy(SplitMissileGameObject);
                 Destroy(SplitBombGameObject);
                 Destroy(SplittingGameObject);

@@ -78,7 +78,7 @@ public class CircullarEnemy : MonoBehaviour {
             {
                 Destroy(gameObject);
                 // Destroy is deferred, so the position can still be read after the call.
-                GameObject SmallJetExplosion = Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity) as GameObject;
+                Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity);
             }
             Destroy(other.gameObject);
         }

@@ -86,7 +86,7 @@ public class CurvedAttackers : MonoBehaviour
 				Destroy (gameObject);
 				// Destroy is deferred to the end of the frame, so the position is still valid
 				// here.
-				GameObject explosion2 = Instantiate (AircraftExplosion, gameObject.transform.position, Quaternion.identity) as GameObject;
+				Instantiate (AircraftExplosion, gameObject.transform.position, Quaternion.identity);
 			}
 			Destroy (other.gameObject);
 		}

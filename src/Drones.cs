@@ -63,7 +63,7 @@ public class Drones : MonoBehaviour
 			Destroy (gameObject);
 		} else if (other.gameObject.name.Equals("Bullet(Clone)")||other.gameObject.name.Equals("Missile(Clone)")) {
 			// Any single bullet or missile hit destroys a drone, with no health check.
-			GameObject explosion2 = Instantiate (Resources.Load ("Prefabs/Explosion/AircraftExplosion"), gameObject.transform.position, Quaternion.identity) as GameObject;
+			Instantiate (Resources.Load ("Prefabs/Explosion/AircraftExplosion"), gameObject.transform.position, Quaternion.identity);
 			Destroy (gameObject);
 			Destroy (other.gameObject);
 		}

@@ -110,7 +110,7 @@ public class EnemyFromAbove : MonoBehaviour {
 					
 					Destroy(gameObject); 
 					
-					GameObject AircraftExplosion2 = Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity) as GameObject; 
+					Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity);
 					
 				}		
 			// The projectile is used up on every hit, fatal or not.

@@ -59,7 +59,7 @@ public class EnemyScript : MonoBehaviour {
 		} else if(other.gameObject.name=="Bullet(Clone)" || other.gameObject.name=="Missile(Clone)"  ) {
 			// No health here: any bullet or missile destroys it at once. Names carry the "(Clone)"
 			// suffix that Instantiate adds.
-			GameObject AircraftExplosion = Instantiate(Resources.Load ("Prefabs/Explosion/AircraftExplosion"), gameObject.transform.position, Quaternion.identity) as GameObject;
+			Instantiate(Resources.Load ("Prefabs/Explosion/AircraftExplosion"), gameObject.transform.position, Quaternion.identity);
 			Destroy(other.gameObject);
 			Destroy(gameObject);
 		}

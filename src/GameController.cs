@@ -53,7 +53,7 @@ public class GameController : MonoBehaviour {
 	// Use this for initialization
 	void Start() {
 		
-		RTrans = GameObject.Find("GamePlayCanvas").transform.Find("SmallBox").GetComponent<RectTransform>() as RectTransform;
+		RTrans = GameObject.Find("GamePlayCanvas").transform.Find("SmallBox").GetComponent<RectTransform>();
         // Original position cached so each update offsets from it and shifts never pile up.
         RTransLocalPosX = RTrans.localPosition.x;
 		RTransLocalPosY = RTrans.localPosition.y;

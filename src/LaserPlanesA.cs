@@ -189,7 +189,7 @@ public class LaserPlanesA : MonoBehaviour {
 				// readable.
 				Destroy(gameObject); 
 				
-				GameObject AircraftExplosion2 = Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity) as GameObject; 
+				Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity);
 				
 			}		
 			// The projectile is used up on every hit, fatal or not.

@@ -136,7 +136,7 @@ public class LaserPlanesB : MonoBehaviour {
 				// readable.
 				Destroy(gameObject); 
 				
-				GameObject AircraftExplosion2 = Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity) as GameObject; 
+				Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity);
 				
 			}		
 			Destroy(other.gameObject);

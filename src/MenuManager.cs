@@ -161,7 +161,7 @@ public class MenuManager : MonoBehaviour {
 			GameOverCalled = true;
 			// The player object is already gone here, so the explosion uses the position cached on
 			// the last frame it existed.
-			GameObject currentExplosion = Instantiate(AircraftExplosion, PlayerLastPosition, Quaternion.identity) as GameObject;
+			Instantiate(AircraftExplosion, PlayerLastPosition, Quaternion.identity);
 		}
 			
 		//Logo Screen End
@@ -201,13 +201,11 @@ public class MenuManager : MonoBehaviour {
 		
 		if(temp == 1)
 		{
-			temp =0;
 			aso.SoundIsOn = 0;
 			PlayerPrefs.SetInt("SoundIsOn",0);
 		}
 		else
 		{
-			temp = 1;
 			aso.SoundIsOn = 1;
 			PlayerPrefs.SetInt("SoundIsOn",1);
 		}		
@@ -260,7 +258,7 @@ public class MenuManager : MonoBehaviour {
 
 			GameObject mygameobject = GameObject.FindGameObjectWithTag("Player");
 			// The bullet spawns 1.5 units ahead of the player on x.
-			GameObject bulletPrefab = Instantiate(UserBullet, new Vector3(mygameobject.transform.position.x + 1.5f, mygameobject.transform.position.y,mygameobject.transform.position.z), Quaternion.identity) as GameObject;
+			Instantiate(UserBullet, new Vector3(mygameobject.transform.position.x + 1.5f, mygameobject.transform.position.y,mygameobject.transform.position.z), Quaternion.identity);
 			FireRoutine = StartCoroutine(fire(0.5f));
 		}
 	}

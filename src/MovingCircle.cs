@@ -45,7 +45,7 @@ public class MovingCircle : MonoBehaviour {
 			Destroy (other.gameObject);
 			Destroy (gameObject);
 		} else if (other.gameObject.name == "Bullet(Clone)" || other.gameObject.name == "Missile(Clone)") {
-			MenuManager CurrentInstance = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<MenuManager> ();;
+			MenuManager CurrentInstance = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<MenuManager> ();
 
 			if (other.gameObject.name == "Bullet(Clone)") {
 				// Damage is the saved upgrade level for the selected fighter. SelectedFighter must
@@ -61,7 +61,7 @@ public class MovingCircle : MonoBehaviour {
 				Destroy (gameObject);
 				// Destroy is deferred until the end of the frame, so the position can still be
 				// read here.
-				GameObject NewGameObject = Instantiate (AircraftExplosion, gameObject.transform.position, Quaternion.identity) as GameObject;
+				Instantiate (AircraftExplosion, gameObject.transform.position, Quaternion.identity);
 			}
 
 			// The projectile is consumed whether or not the enemy died.

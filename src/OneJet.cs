@@ -72,9 +72,8 @@ public class OneJet : MonoBehaviour {
 					// is at most 1.
 					if (!MissileFired) {
 						MissileFired = true;
-						GameObject temp = gameObject;
 						GameObject missile = Resources.Load ("Prefabs/Enemies/Boss2/BossMissile") as GameObject;
-						MissileGameObject = Instantiate (missile, temp.transform.position, Quaternion.identity) as GameObject;
+						MissileGameObject = Instantiate (missile, gameObject.transform.position, Quaternion.identity) as GameObject;
 					} else if (MissileLoaded == false) {
 
 						Vector3 MissilePosition = MissileGameObject.transform.position;
@@ -129,7 +128,7 @@ public class OneJet : MonoBehaviour {
 			Destroy (other.gameObject);
 			Destroy (gameObject);
 		} else if (other.gameObject.name == "Bullet(Clone)" || other.gameObject.name == "Missile(Clone)") {
-			MenuManager CurrentInstance = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<MenuManager> ();;
+			MenuManager CurrentInstance = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<MenuManager> ();
 
 			if (other.gameObject.name == "Bullet(Clone)") {
 				int BulletPower = PlayerPrefs.GetInt (CurrentInstance.FighterNames [CurrentInstance.SelectedFighter - 8] + "Gun");
@@ -141,7 +140,7 @@ public class OneJet : MonoBehaviour {
 
 			if (EnemyHealth <= 0) {
 				Destroy (gameObject);
-				GameObject NewGameObject = Instantiate (AircraftExplosion, gameObject.transform.position, Quaternion.identity) as GameObject;
+				Instantiate (AircraftExplosion, gameObject.transform.position, Quaternion.identity);
 				// The jet's missile is destroyed along with it.
 				Destroy (MissileGameObject);
 			}

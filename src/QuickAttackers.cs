@@ -59,7 +59,7 @@ public class QuickAttackers : MonoBehaviour {
 			Destroy (other.gameObject);
 			Destroy (gameObject);
 		} else if (other.gameObject.name == "Bullet(Clone)" || other.gameObject.name == "Missile(Clone)") {
-			MenuManager CurrentInstance = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<MenuManager> ();;
+			MenuManager CurrentInstance = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<MenuManager> ();
 
 			if (other.gameObject.name == "Bullet(Clone)") {
 				// Damage is the saved upgrade level, and SelectedFighter must be at least 8. A
@@ -74,7 +74,7 @@ public class QuickAttackers : MonoBehaviour {
 			if (EnemyHealth <= 0) {
 				Destroy (gameObject);
 				// The destroy is deferred, so the position is still valid for the explosion.
-				GameObject NewGameObject = Instantiate (AircraftExplosion, gameObject.transform.position, Quaternion.identity) as GameObject;
+				Instantiate (AircraftExplosion, gameObject.transform.position, Quaternion.identity);
 			}
 
 			// The projectile is removed even when the enemy survives the hit.

@@ -245,7 +245,7 @@ public class ShieldedAttackers : MonoBehaviour {
 			if(EnemyHealth <= 0)
 			{
 				Destroy(gameObject);
-				GameObject explosion = Instantiate(AircraftExplosion, this.gameObject.transform.position, Quaternion.identity) as GameObject;
+				Instantiate(AircraftExplosion, this.gameObject.transform.position, Quaternion.identity);
 			}
 			
 			}

@@ -106,8 +106,7 @@ public class SpecialSquad : MonoBehaviour {
 			if(!MissileFired)
 			{
 				MissileFired = true;
-				GameObject go = this.gameObject;
-				MissileGameObject = Instantiate(Resources.Load("Prefabs/Enemies/Boss2/BossMissile") as GameObject, go.transform.position, Quaternion.identity) as GameObject;
+				MissileGameObject = Instantiate(Resources.Load("Prefabs/Enemies/Boss2/BossMissile") as GameObject, gameObject.transform.position, Quaternion.identity) as GameObject;
 			}
 			else if(!MissileLoaded)
 			{
@@ -212,7 +211,7 @@ public class SpecialSquad : MonoBehaviour {
 			gameObject.transform.position = new Vector3(tempBossPosi.x - 0.01f, tempBossPosi.y - 0.01f, tempBossPosi.z);
 			if(tempBossPosi.y < -2f )
 			{
-				 GameObject createExplosion = Instantiate(Resources.Load("Prefabs/Explosion/AircraftExplosion"), gameObject.transform.position, Quaternion.identity)as GameObject;
+				 Instantiate(Resources.Load("Prefabs/Explosion/AircraftExplosion"), gameObject.transform.position, Quaternion.identity);
 				Destroy(gameObject);
 			}
 		}
@@ -229,7 +228,7 @@ public class SpecialSquad : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(waitTime);
 		
-		GameObject newGameObject =  Instantiate(Resources.Load("Prefabs/EnemyBulletSS") as GameObject, new Vector3(gameObject.transform.position.x - 1.5f, gameObject.transform.position.y,gameObject.transform.position.z), Quaternion.identity) as GameObject;
+		Instantiate(Resources.Load("Prefabs/EnemyBulletSS") as GameObject, new Vector3(gameObject.transform.position.x - 1.5f, gameObject.transform.position.y,gameObject.transform.position.z), Quaternion.identity);
 		
 		// The fire chain ends once the member is disabled. The Laser chain below ends the same
 		// way.

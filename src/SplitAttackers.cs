@@ -89,7 +89,7 @@ public class SplitAttackers : MonoBehaviour {
 			// valid.
 			if(EnemyHealth <= 0){
 				Destroy(gameObject);
-				GameObject explosion = Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity) as GameObject;
+				Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity);
 			}
 			Destroy (other.gameObject);
 		}

@@ -80,7 +80,7 @@ public class SuicideAttackersB : MonoBehaviour {
 			
 			if(EnemyHealth <= 0){
 				Destroy(gameObject);
-				GameObject explosion = Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity) as GameObject;
+				Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity);
 			}
 			Destroy (other.gameObject);
 		}

@@ -27,7 +27,7 @@ public class SuicideAttackersD : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(Time.timeScale != 0 && Time.timeScale != 0){
+		if(Time.timeScale != 0){
 			Vector3 pos = gameObject.transform.position;
 			
 			if(pos.x > 1){
@@ -107,7 +107,7 @@ public class SuicideAttackersD : MonoBehaviour {
 			
 			if(EnemyHealth <= 0){
 				Destroy(gameObject);
-				GameObject explosion = Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity) as GameObject;
+				Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity);
 			}
 			Destroy (other.gameObject);
 		}

@@ -112,7 +112,7 @@ public class ThreeAttackersA : MonoBehaviour {
 				Destroy(gameObject);
 				// Destroy is deferred to the end of the frame, so the position is still readable
 				// for the explosion.
-				GameObject o = Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity) as GameObject;
+				Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity);
 			}
 			// Every bullet or missile is consumed on contact, whether or not it kills.
 			Destroy(other.gameObject);

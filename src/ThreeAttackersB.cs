@@ -76,7 +76,7 @@ public class ThreeAttackersB : MonoBehaviour {
 				Destroy(gameObject);
 				// The object is still valid until the end of the frame, so the explosion takes its
 				// position.
-				GameObject o = Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity) as GameObject;
+				Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity);
 			}
 			Destroy(other.gameObject);
 		}

@@ -154,7 +154,7 @@ public class TwoAttackersA : MonoBehaviour {
 				Destroy(gameObject);
 				// Destroy takes effect at the end of the frame, so the transform still gives the
 				// explosion's position.
-				GameObject o = Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity) as GameObject;
+				Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity);
 			}
 			Destroy(other.gameObject);
 		}

@@ -177,7 +177,7 @@ public class TwoAttackersB : MonoBehaviour
 				Destroy(gameObject);
 				// The pending Destroy still leaves the position valid for the explosion this
 				// frame.
-				GameObject o = Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity) as GameObject;
+				Instantiate(AircraftExplosion, gameObject.transform.position, Quaternion.identity);
 			}
 			Destroy(other.gameObject);
 		}
