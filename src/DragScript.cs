@@ -26,11 +26,11 @@ public class DragScript : MonoBehaviour
 
 			if (Input.touchCount > 0) {
 
-				Vector3 wp = Input.GetTouch (0).position;
-				double test = Screen.width / 2d;
-				if (wp.x < test) {
+				Vector3 touchPosition = Input.GetTouch (0).position;
+				double halfScreenWidth = Screen.width / 2d;
+				if (touchPosition.x < halfScreenWidth) {
 
-					tempPos = wp;
+					tempPos = touchPosition;
 					tempPos.z = 0;
 					realPos = Camera.main.ScreenToWorldPoint (tempPos);
 					realPos.z = 0;

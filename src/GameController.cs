@@ -68,10 +68,10 @@ public class GameController : MonoBehaviour {
 				
 				// 175 is the full bar width. Example: 60 of 100 health gives difference 70, width
 				// 70, shifted left by 35.
-				int a=175;
+				int fullWidth=175;
 				// TotalHealth must be nonzero.
 				float percentHealth=CurrentHealth/TotalHealth;
-				float difference=(1-percentHealth)*a;
+				float difference=(1-percentHealth)*fullWidth;
 				
 				
 				
@@ -82,7 +82,7 @@ public class GameController : MonoBehaviour {
 				RTrans.localPosition=new Vector2(RTransLocalPosX-moveBackvalue,RTransLocalPosY);
 					
 				// Reached only when CurrentHealth is exactly 0.
-				if(difference==a){
+				if(difference==fullWidth){
 					Destroy(GameObject.FindGameObjectWithTag("Player"));
 				}
 				

@@ -196,10 +196,10 @@ public class MenuManager : MonoBehaviour {
 
 		// Toggles between 1 and 0 in both the audio object and PlayerPrefs. Any stored value other
 		// than 1 counts as off and turns sound on.
-		int temp = PlayerPrefs.GetInt("SoundIsOn");
+		int soundIsOn = PlayerPrefs.GetInt("SoundIsOn");
 
 		
-		if(temp == 1)
+		if(soundIsOn == 1)
 		{
 			aso.SoundIsOn = 0;
 			PlayerPrefs.SetInt("SoundIsOn",0);
@@ -256,9 +256,9 @@ public class MenuManager : MonoBehaviour {
 				SoundManager.instance.PlayPointSound(SoundManager.SoundType.SoundFireFive);
 
 
-			GameObject mygameobject = GameObject.FindGameObjectWithTag("Player");
+			GameObject player = GameObject.FindGameObjectWithTag("Player");
 			// The bullet spawns 1.5 units ahead of the player on x.
-			Instantiate(UserBullet, new Vector3(mygameobject.transform.position.x + 1.5f, mygameobject.transform.position.y,mygameobject.transform.position.z), Quaternion.identity);
+			Instantiate(UserBullet, new Vector3(player.transform.position.x + 1.5f, player.transform.position.y,player.transform.position.z), Quaternion.identity);
 			FireRoutine = StartCoroutine(fire(0.5f));
 		}
 	}
@@ -285,9 +285,9 @@ public class MenuManager : MonoBehaviour {
 			Instantiate(Resources.Load("Prefabs/Missile") as GameObject, new Vector3(playerObj.transform.position.x + 1.5f, playerObj.transform.position.y, playerObj.transform.position.z), Quaternion.identity);
 			// The stock is persisted right away, so the count survives until a home or game over
 			// reset puts it back to 5.
-			int tempInt = PlayerPrefs.GetInt("TotalMissiles");
-			tempInt -= 1;				
-			PlayerPrefs.SetInt("TotalMissiles",tempInt);
+			int missiles = PlayerPrefs.GetInt("TotalMissiles");
+			missiles -= 1;				
+			PlayerPrefs.SetInt("TotalMissiles",missiles);
 			if(SelectedLevel == 0)
 				SoundManager.instance.PlayPointSound(SoundManager.SoundType.SoundFire);
 			else if(SelectedLevel == 1)
@@ -320,12 +320,11 @@ public class MenuManager : MonoBehaviour {
 
 	//When Restart Pressed or the Player is Selected in Internal Game Scene
 	public void Restart() {
-		float zRotation = 0.0f;
+		float yRotation = 0.0f;
 		if(SelectedFighter == 8) {
 			Player = playerObj;
-			// Only this fighter is spawned turned 180 degrees, about the y axis despite the
-			// variable name.
-			zRotation = 180.0f;
+			// Only this fighter is spawned turned 180 degrees, about the y axis.
+			yRotation = 180.0f;
 		}
 		else if(SelectedFighter == 9) {
 			Player = playerObj2;
@@ -340,12 +339,12 @@ public class MenuManager : MonoBehaviour {
 			Player = playerObj5;
 		}
 
-		Quaternion newQuaterion = Quaternion.identity;
-		newQuaterion.eulerAngles = new Vector3(0, zRotation, 0);
+		Quaternion rotation = Quaternion.identity;
+		rotation.eulerAngles = new Vector3(0, yRotation, 0);
 
 		// Every fighter spawns at the same fixed point. Health is reloaded so a retry starts at
 		// full health.
-		GameObject playerAdd = Instantiate(Player, new Vector3(-3f, 2f, -5f), newQuaterion) as GameObject;
+		GameObject playerAdd = Instantiate(Player, new Vector3(-3f, 2f, -5f), rotation) as GameObject;
 		playerAdd.SetActive(true);
 		LoadHealthBar();
 	}
@@ -588,8 +587,8 @@ public class MenuManager : MonoBehaviour {
 		{locked = "XGenTranscendence";}
 		locked += "Unlocked";
 
-		int x = PlayerPrefs.GetInt(locked);
-		if (x != 1)
+		int unlocked = PlayerPrefs.GetInt(locked);
+		if (unlocked != 1)
 		{FighterSelectionLock.SetActive(true);}
 		else {FighterSelectionLock.SetActive(false);}
 	}
@@ -629,8 +628,8 @@ public class MenuManager : MonoBehaviour {
 		{locked = "XGenTranscendence";}
 		locked += "Unlocked";
 
-		int x = PlayerPrefs.GetInt(locked);
-		if (x != 1)
+		int unlocked = PlayerPrefs.GetInt(locked);
+		if (unlocked != 1)
 		{UpgradesMenuLock.SetActive(true);}
 		else {UpgradesMenuLock.SetActive(false);}
 	}
@@ -924,14 +923,14 @@ public class MenuManager : MonoBehaviour {
 				UpgradesTransparentBackground.SetActive(true);
 				Text popupText = PopUpGameObjects[1].GetComponent<Text>();
 				popupText.text = "ARMOR";
-				int temp = PlayerPrefs.GetInt(FighterName + "Armor");
+				int level = PlayerPrefs.GetInt(FighterName + "Armor");
 				popupText = PopUpGameObjects[2].GetComponent<Text>();
 				// Each step of a stat is shown as 25%, and the price is 200 coins per level. For
 				// example, level 2 shows 75% and costs 600 coins. The cost label is later parsed
 				// back as the price.
-				popupText.text = (temp * 25) + 25 + "%";
+				popupText.text = (level * 25) + 25 + "%";
 				popupText = PopUpGameObjects[4].GetComponent<Text>();
-				popupText.text = ((temp * 200) + 200).ToString();
+				popupText.text = ((level * 200) + 200).ToString();
 			}
 			else if(buttonName == "AddMissiles" && PlayerPrefs.GetInt(FighterName + "MissilesPercentage") != 4) {
 				PopUpGameObjects[0].SetActive(true);
@@ -947,11 +946,11 @@ public class MenuManager : MonoBehaviour {
 				popupText.text = "MISSILES";
 				// For missiles the upgrade level is the Percentage key. The Missiles key itself is
 				// the missile count.
-				int temp = PlayerPrefs.GetInt(FighterName + "MissilesPercentage");
+				int level = PlayerPrefs.GetInt(FighterName + "MissilesPercentage");
 				popupText = PopUpGameObjects[2].GetComponent<Text>();
-				popupText.text = (temp * 25) + 25 + "%";
+				popupText.text = (level * 25) + 25 + "%";
 				popupText = PopUpGameObjects[4].GetComponent<Text>();
-				popupText.text = ((temp * 200) + 200).ToString();
+				popupText.text = ((level * 200) + 200).ToString();
 			}
 			else if(buttonName == "AddHealth" && PlayerPrefs.GetInt(FighterName + "Health") != 4) {
 				PopUpGameObjects[0].SetActive(true);
@@ -965,11 +964,11 @@ public class MenuManager : MonoBehaviour {
 
 				Text popupText = PopUpGameObjects[1].GetComponent<Text>();
 				popupText.text = "HEALTH";
-				int temp = PlayerPrefs.GetInt(FighterName + "Health");
+				int level = PlayerPrefs.GetInt(FighterName + "Health");
 				popupText = PopUpGameObjects[2].GetComponent<Text>();
-				popupText.text = (temp * 25) + 25 + "%";
+				popupText.text = (level * 25) + 25 + "%";
 				popupText = PopUpGameObjects[4].GetComponent<Text>();
-				popupText.text = ((temp * 200) + 200).ToString();
+				popupText.text = ((level * 200) + 200).ToString();
 			}
 			else if(buttonName == "AddGun" && PlayerPrefs.GetInt(FighterName + "Gun") != 4) {
 				PopUpGameObjects[0].SetActive(true);
@@ -983,11 +982,11 @@ public class MenuManager : MonoBehaviour {
 
 				Text popupText = PopUpGameObjects[1].GetComponent<Text>();
 				popupText.text = "GUN";
-				int temp = PlayerPrefs.GetInt(FighterName + "Gun");
+				int level = PlayerPrefs.GetInt(FighterName + "Gun");
 				popupText = PopUpGameObjects[2].GetComponent<Text>();
-				popupText.text = (temp * 25) + 25 + "%";
+				popupText.text = (level * 25) + 25 + "%";
 				popupText = PopUpGameObjects[4].GetComponent<Text>();
-				popupText.text = ((temp * 200) + 200).ToString();
+				popupText.text = ((level * 200) + 200).ToString();
 			}
 		}
 	}
@@ -1018,11 +1017,11 @@ public class MenuManager : MonoBehaviour {
 			FighterUpgradesTransparentBackground.SetActive(true);
 			Text popupText = FighterPopUpGameObjects[1].GetComponent<Text>();
 			popupText.text = "ARMOR";
-			int temp = PlayerPrefs.GetInt(FighterName + "Armor");
+			int level = PlayerPrefs.GetInt(FighterName + "Armor");
 			popupText = FighterPopUpGameObjects[2].GetComponent<Text>();
-			popupText.text = (temp * 25) + 25 + "%";
+			popupText.text = (level * 25) + 25 + "%";
 			popupText = FighterPopUpGameObjects[4].GetComponent<Text>();
-			popupText.text = ((temp * 200) + 200).ToString();
+			popupText.text = ((level * 200) + 200).ToString();
 		}
 		else if(buttonName == "AddMissiles" && PlayerPrefs.GetInt(FighterName + "MissilesPercentage") != 4) {
 			FighterPopUpGameObjects[0].SetActive(true);
@@ -1035,11 +1034,11 @@ public class MenuManager : MonoBehaviour {
 			FighterUpgradesTransparentBackground.SetActive(true);
 			Text popupText = FighterPopUpGameObjects[1].GetComponent<Text>();
 			popupText.text = "MISSILES";
-			int temp = PlayerPrefs.GetInt(FighterName + "MissilesPercentage");
+			int level = PlayerPrefs.GetInt(FighterName + "MissilesPercentage");
 			popupText = FighterPopUpGameObjects[2].GetComponent<Text>();
-			popupText.text = (temp * 25) + 25 + "%";
+			popupText.text = (level * 25) + 25 + "%";
 			popupText = FighterPopUpGameObjects[4].GetComponent<Text>();
-			popupText.text = ((temp * 200) + 200).ToString();
+			popupText.text = ((level * 200) + 200).ToString();
 		}
 		else if(buttonName == "AddHealth" && PlayerPrefs.GetInt(FighterName + "Health") != 4) {
 			FighterPopUpGameObjects[0].SetActive(true);
@@ -1052,11 +1051,11 @@ public class MenuManager : MonoBehaviour {
 			FighterUpgradesTransparentBackground.SetActive(true);
 			Text popupText = FighterPopUpGameObjects[1].GetComponent<Text>();
 			popupText.text = "HEALTH";
-			int temp = PlayerPrefs.GetInt(FighterName + "Health");
+			int level = PlayerPrefs.GetInt(FighterName + "Health");
 			popupText = FighterPopUpGameObjects[2].GetComponent<Text>();
-			popupText.text = (temp * 25) + 25 + "%";
+			popupText.text = (level * 25) + 25 + "%";
 			popupText = FighterPopUpGameObjects[4].GetComponent<Text>();
-			popupText.text = ((temp * 200) + 200).ToString();
+			popupText.text = ((level * 200) + 200).ToString();
 		}
 		else if(buttonName == "AddGun" && PlayerPrefs.GetInt(FighterName + "Gun") != 4) {
 			FighterPopUpGameObjects[0].SetActive(true);
@@ -1069,11 +1068,11 @@ public class MenuManager : MonoBehaviour {
 			FighterUpgradesTransparentBackground.SetActive(true);
 			Text popupText = FighterPopUpGameObjects[1].GetComponent<Text>();
 			popupText.text = "GUN";
-			int temp = PlayerPrefs.GetInt(FighterName + "Gun");
+			int level = PlayerPrefs.GetInt(FighterName + "Gun");
 			popupText = FighterPopUpGameObjects[2].GetComponent<Text>();
-			popupText.text = (temp * 25) + 25 + "%";
+			popupText.text = (level * 25) + 25 + "%";
 			popupText = FighterPopUpGameObjects[4].GetComponent<Text>();
-			popupText.text = ((temp * 200) + 200).ToString();
+			popupText.text = ((level * 200) + 200).ToString();
 		}		
 	}
 	
@@ -1082,10 +1081,10 @@ public class MenuManager : MonoBehaviour {
 		if(buttonName == "CoinsButton") {
 			Text UpgradeCost = PopUpGameObjects[4].GetComponent<Text>();
 
-			int a =0;
+			int UpgradePrice =0;
 			// The price comes from the popup's cost label. If the text does not parse, the price
 			// is 0.
-			int.TryParse(UpgradeCost.text, out a);
+			int.TryParse(UpgradeCost.text, out UpgradePrice);
 			int coins = StoreInventory.GetItemBalance(GameAssets.CURRENCY_COIN_ITEM_ID);
 			PopUpGameObjects[0].SetActive(false);
 			PopUpGameObjects[1].SetActive(false);
@@ -1095,7 +1094,7 @@ public class MenuManager : MonoBehaviour {
 			PopUpGameObjects[5].SetActive(false);
 			// Index 6 is shown when coins are short, and index 7 is the confirm step whose Right
 			// button performs the purchase.
-			if (coins < a) {
+			if (coins < UpgradePrice) {
 				PopUpGameObjects[6].SetActive(true);
 			}
 			else {
@@ -1119,8 +1118,8 @@ public class MenuManager : MonoBehaviour {
 		}
 		else if(buttonName == "Right") {
 			Text UpgradeCost = PopUpGameObjects[4].GetComponent<Text>();
-			int UpgradeQuantityInt =0;
-			int.TryParse(UpgradeCost.text, out UpgradeQuantityInt);
+			int UpgradePrice =0;
+			int.TryParse(UpgradeCost.text, out UpgradePrice);
 			UpgradesTransparentBackground.SetActive(false);
 			PopUpGameObjects[7].SetActive(false);
 			string FighterName = string.Empty;
@@ -1138,23 +1137,23 @@ public class MenuManager : MonoBehaviour {
 			// A missile upgrade raises the level by 1 and adds 5 missiles. For example, TerraFirma
 			// goes from level 1 with 10 missiles to level 2 with 15.
 			if (AddButtonClicked == "Missiles") {
-				int tempPercentage = PlayerPrefs.GetInt(FighterName + AddButtonClicked + "Percentage");
-				int tempJets = PlayerPrefs.GetInt(FighterName + AddButtonClicked);
-				if(tempPercentage != 4)  {
-					PlayerPrefs.SetInt(FighterName + AddButtonClicked + "Percentage", tempPercentage + 1);
-					PlayerPrefs.SetInt(FighterName + AddButtonClicked, tempJets + 5);
+				int missilesLevel = PlayerPrefs.GetInt(FighterName + AddButtonClicked + "Percentage");
+				int missiles = PlayerPrefs.GetInt(FighterName + AddButtonClicked);
+				if(missilesLevel != 4)  {
+					PlayerPrefs.SetInt(FighterName + AddButtonClicked + "Percentage", missilesLevel + 1);
+					PlayerPrefs.SetInt(FighterName + AddButtonClicked, missiles + 5);
 					LoadUpgradeBars();
 					// Coins are taken only when the stat was below 4. The balance was checked when
 					// the confirm step opened.
-					UpdateCoins(-1*UpgradeQuantityInt);
+					UpdateCoins(-1*UpgradePrice);
 				}
 			}
 			else	{
-				int temp = PlayerPrefs.GetInt(FighterName + AddButtonClicked);
-				if(temp != 4) {
-					PlayerPrefs.SetInt(FighterName + AddButtonClicked, temp + 1);
+				int level = PlayerPrefs.GetInt(FighterName + AddButtonClicked);
+				if(level != 4) {
+					PlayerPrefs.SetInt(FighterName + AddButtonClicked, level + 1);
 					LoadUpgradeBars();
-					UpdateCoins(-1*UpgradeQuantityInt);
+					UpdateCoins(-1*UpgradePrice);
 				}
 			}
 		}
@@ -1169,8 +1168,8 @@ public class MenuManager : MonoBehaviour {
 		if(buttonName == "CoinsButton") {
 			Text UpgradeCost = FighterPopUpGameObjects[4].GetComponent<Text>();
 			
-			int a =0;
-			int.TryParse(UpgradeCost.text, out a);
+			int UpgradePrice =0;
+			int.TryParse(UpgradeCost.text, out UpgradePrice);
 			int coins = StoreInventory.GetItemBalance(GameAssets.CURRENCY_COIN_ITEM_ID);
 			FighterPopUpGameObjects[0].SetActive(false);
 			FighterPopUpGameObjects[1].SetActive(false);
@@ -1178,7 +1177,7 @@ public class MenuManager : MonoBehaviour {
 			FighterPopUpGameObjects[3].SetActive(false);
 			FighterPopUpGameObjects[4].SetActive(false);
 			FighterPopUpGameObjects[5].SetActive(false);
-			if (coins < a) {
+			if (coins < UpgradePrice) {
 				FighterPopUpGameObjects[6].SetActive(true);
 			}
 			else {
@@ -1201,8 +1200,8 @@ public class MenuManager : MonoBehaviour {
 		}
 		else if(buttonName == "Right") {
 			Text UpgradeCost = FighterPopUpGameObjects[4].GetComponent<Text>();
-			int UpgradeQuantityInt =0;
-			int.TryParse(UpgradeCost.text, out UpgradeQuantityInt);
+			int UpgradePrice =0;
+			int.TryParse(UpgradeCost.text, out UpgradePrice);
 			FighterUpgradesTransparentBackground.SetActive(false);
 			FighterPopUpGameObjects[7].SetActive(false);
 			string FighterName = string.Empty;
@@ -1218,23 +1217,23 @@ public class MenuManager : MonoBehaviour {
 			{FighterName = "XGenTranscendence";}
 			
 			if (FighterAddButtonClicked == "Missiles") {
-				int tempPercentage = PlayerPrefs.GetInt(FighterName + FighterAddButtonClicked + "Percentage");
-				int tempJets = PlayerPrefs.GetInt(FighterName + FighterAddButtonClicked);
-				if(tempPercentage != 4)  {
-					PlayerPrefs.SetInt(FighterName + FighterAddButtonClicked + "Percentage", tempPercentage + 1);
-					PlayerPrefs.SetInt(FighterName + FighterAddButtonClicked, tempJets + 5);
+				int missilesLevel = PlayerPrefs.GetInt(FighterName + FighterAddButtonClicked + "Percentage");
+				int missiles = PlayerPrefs.GetInt(FighterName + FighterAddButtonClicked);
+				if(missilesLevel != 4)  {
+					PlayerPrefs.SetInt(FighterName + FighterAddButtonClicked + "Percentage", missilesLevel + 1);
+					PlayerPrefs.SetInt(FighterName + FighterAddButtonClicked, missiles + 5);
 					LoadFighterUpgradeBars();
 					// Mirrors PopUpButtons for the fighter upgrade screen, keyed by
 					// SelectedFighter.
-					UpdateCoins(-1*UpgradeQuantityInt);
+					UpdateCoins(-1*UpgradePrice);
 				}
 			}
 			else	{
-				int temp = PlayerPrefs.GetInt(FighterName + FighterAddButtonClicked);
-				if(temp != 4) {
-					PlayerPrefs.SetInt(FighterName + FighterAddButtonClicked, temp + 1);
+				int level = PlayerPrefs.GetInt(FighterName + FighterAddButtonClicked);
+				if(level != 4) {
+					PlayerPrefs.SetInt(FighterName + FighterAddButtonClicked, level + 1);
 					LoadFighterUpgradeBars();
-					UpdateCoins(-1*UpgradeQuantityInt);
+					UpdateCoins(-1*UpgradePrice);
 				}
 			}
 		}
@@ -1404,8 +1403,8 @@ public class MenuManager : MonoBehaviour {
 			{locked = "XGenTranscendence";}
 		locked += "Unlocked";
 
-		int x = PlayerPrefs.GetInt(locked);
-		if (x != 1) {
+		int unlocked = PlayerPrefs.GetInt(locked);
+		if (unlocked != 1) {
 			StoreMenuBuyButtons[0].SetActive(true);
 			StoreMenuBuyButtons[1].SetActive(true);
 			StoreMenuBuyButtons[2].SetActive(true);

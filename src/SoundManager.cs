@@ -28,8 +28,8 @@ public class SoundManager : MonoBehaviour {
 	public AudioClip Map4Clip;
 	public AudioClip Map5Clip;
 	
-	GameObject Mygo;
-	SoundManager.SoundType MyType;
+	GameObject LaserSoundObject;
+	SoundManager.SoundType LaserSoundType;
 	
 	[HideInInspector]
 	public SoundType sountType = SoundManager.SoundType.SoundMenuTrack;
@@ -146,7 +146,7 @@ public class SoundManager : MonoBehaviour {
 	public GameObject PlayPointSound(SoundManager.SoundType type)
     {
 		
-		int timeIsOn = PlayerPrefs.GetInt("SoundIsOn");
+		int soundIsOn = PlayerPrefs.GetInt("SoundIsOn");
 		
 				AudioClip clip = GetClip(type);
 				GameObject soundGameObject = new GameObject("audioclip");
@@ -165,7 +165,7 @@ public class SoundManager : MonoBehaviour {
 
 				// A missing key reads as 0, so sound stays silent until the setting is stored as
 				// 1.
-				if(timeIsOn == 1)
+				if(soundIsOn == 1)
 				{
 					asrc.Play();
 				}	
@@ -178,33 +178,33 @@ public class SoundManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Looping sound that Update stops once GameController flags the laser as ended. MyType is kept
-	/// so Update can look up the clip length for cleanup.
+	/// Looping sound that Update stops once GameController flags the laser as ended.
+	/// LaserSoundType is kept so Update can look up the clip length for cleanup.
 	/// </summary>
 	public GameObject PlayPointSoundForLaser(SoundManager.SoundType type)
 	{
 		
-		int timeIsOn = PlayerPrefs.GetInt("SoundIsOn");
-				MyType = type;
+		int soundIsOn = PlayerPrefs.GetInt("SoundIsOn");
+				LaserSoundType = type;
 				AudioClip clip = GetClip(type);
 
-				 Mygo = new GameObject("audioclip");
+				 LaserSoundObject = new GameObject("audioclip");
 				
 				// Kept apart from the public audioSource, so changeAudioSourceClip still plays on
 				// the music source.
-				LaserAudioSource = Mygo.AddComponent<AudioSource>();
+				LaserAudioSource = LaserSoundObject.AddComponent<AudioSource>();
 				LaserAudioSource.clip = clip;
 				LaserAudioSource.loop = true;
 				
 				
 			   
-				if(timeIsOn == 1)
+				if(soundIsOn == 1)
 				{
 					LaserAudioSource.Play();
 				}	
 
 				
-				return Mygo;
+				return LaserSoundObject;
 				
 				
 				
@@ -214,7 +214,7 @@ public class SoundManager : MonoBehaviour {
 	public GameObject PlayMapSound(SoundManager.SoundType type)
 	{
 		
-		int timeIsOn = PlayerPrefs.GetInt("SoundIsOn");
+		int soundIsOn = PlayerPrefs.GetInt("SoundIsOn");
 				AudioClip clip = GetClip(type);
 				GameObject soundGameObject = new GameObject("audioclip");
 				// Only the latest map source is kept, so StopMapSound stops only the most recent
@@ -223,7 +223,7 @@ public class SoundManager : MonoBehaviour {
 				MapAudioSource.clip = clip;
 				MapAudioSource.loop = true;
 				
-				if(timeIsOn == 1)
+				if(soundIsOn == 1)
 				{
 					MapAudioSource.Play();
 				}	
@@ -289,8 +289,8 @@ public class SoundManager : MonoBehaviour {
 		{
 				
 				LaserAudioSource.Stop();
-				AudioClip clip = GetClip(MyType);
-				GameObject.DestroyObject(Mygo, clip.length);
+				AudioClip clip = GetClip(LaserSoundType);
+				GameObject.DestroyObject(LaserSoundObject, clip.length);
 				GameController.LaserStarted = false;
 				GameController.LaserEnded = false;
 				
