@@ -11,7 +11,7 @@ public class Boss5 : MonoBehaviour {
     /// Entry slide. Each frame moves the boss 0.05 left and adds 0.05 here, so -8 gives about 160
     /// frames and 8 units of travel before any phase change is allowed.
     /// </summary>
-    private float variable = -8;
+    private float entrySlide = -8;
     private bool NeedToChangeState = false;
     private float timecount;
     private float starttime;
@@ -102,11 +102,11 @@ public class Boss5 : MonoBehaviour {
             // Seconds since the current Fire phase began. starttime is reset on each return to
             // Fire.
             sec = timecount % 60;
-            if (variable < 0f)
+            if (entrySlide < 0f)
             {
                 Vector3 position = gameObject.transform.position;
                 gameObject.transform.position = new Vector3(position.x - 0.05f, position.y, position.z);
-                variable += 0.05f;
+                entrySlide += 0.05f;
             }
             else
             {
@@ -187,11 +187,11 @@ public class Boss5 : MonoBehaviour {
                                 StartCoroutine(MoreMissiles());
                             }
                             // With no player left, the shot keeps its rotation.
-                            Vector3 newPosition = GameObject.FindGameObjectWithTag("Player") != null ? GameObject.FindGameObjectWithTag("Player").transform.position : MissileGameObject.transform.position;
+                            Vector3 PlayerPosition = GameObject.FindGameObjectWithTag("Player") != null ? GameObject.FindGameObjectWithTag("Player").transform.position : MissileGameObject.transform.position;
                             // The angle points from the player to the missile, so the object's
                             // local left axis faces the player. With the player straight to the
                             // left, rotZ is 0.
-                            Vector3 difference = MissileGameObject.transform.position - newPosition;
+                            Vector3 difference = MissileGameObject.transform.position - PlayerPosition;
                             // When the missile sits exactly on the player, aiming is skipped and
                             // the previous rotation stays.
                             if (difference != Vector3.zero)
@@ -294,8 +294,8 @@ public class Boss5 : MonoBehaviour {
                         {
                             SplitMissileLoaded = true;
                             // With no player left, the shot keeps its rotation.
-                            Vector3 newPosition = GameObject.FindGameObjectWithTag("Player") != null ? GameObject.FindGameObjectWithTag("Player").transform.position : SplitMissileGameObject.transform.position;
-                            Vector3 difference = SplitMissileGameObject.transform.position - newPosition;
+                            Vector3 PlayerPosition = GameObject.FindGameObjectWithTag("Player") != null ? GameObject.FindGameObjectWithTag("Player").transform.position : SplitMissileGameObject.transform.position;
+                            Vector3 difference = SplitMissileGameObject.transform.position - PlayerPosition;
                             if (difference != Vector3.zero)
                             {
                                 float rotZ = Mathf.Atan2(difference.y, difference.x) * Mathf.Rad2Deg;
@@ -349,8 +349,8 @@ public class Boss5 : MonoBehaviour {
                         {
                             SplitBombLoaded = true;
                             // With no player left, the shot keeps its rotation.
-                            Vector3 newPosition = GameObject.FindGameObjectWithTag("Player") != null ? GameObject.FindGameObjectWithTag("Player").transform.position : SplitBombGameObject.transform.position;
-                            Vector3 difference = SplitBombGameObject.transform.position - newPosition;
+                            Vector3 PlayerPosition = GameObject.FindGameObjectWithTag("Player") != null ? GameObject.FindGameObjectWithTag("Player").transform.position : SplitBombGameObject.transform.position;
+                            Vector3 difference = SplitBombGameObject.transform.position - PlayerPosition;
                             if (difference != Vector3.zero)
                             {
                                 float rotZ = Mathf.Atan2(difference.y, difference.x) * Mathf.Rad2Deg;
@@ -403,8 +403,8 @@ public class Boss5 : MonoBehaviour {
                         {
                             BigBombLoaded = true;
                             // With no player left, the shot keeps its rotation.
-                            Vector3 newPosition = GameObject.FindGameObjectWithTag("Player") != null ? GameObject.FindGameObjectWithTag("Player").transform.position : BigBombGameObject.transform.position;
-                            Vector3 difference = BigBombGameObject.transform.position - newPosition;
+                            Vector3 PlayerPosition = GameObject.FindGameObjectWithTag("Player") != null ? GameObject.FindGameObjectWithTag("Player").transform.position : BigBombGameObject.transform.position;
+                            Vector3 difference = BigBombGameObject.transform.position - PlayerPosition;
                             if (difference != Vector3.zero)
                             {
                                 float rotZ = Mathf.Atan2(difference.y, difference.x) * Mathf.Rad2Deg;
@@ -505,17 +505,17 @@ public class Boss5 : MonoBehaviour {
     /// </summary>
     void MakeCluster (Vector3 position)
     {
-        GameObject SplitMissile;
+        GameObject MissilePoint;
         GameObject NewGameObject;
         float angle = SplitAngle+ 60f;
         for (int i = 0; i < 3; i++)
         {
-            SplitMissile = gameObject.transform.Find("SplitMissile").gameObject;
+            MissilePoint = gameObject.transform.Find("SplitMissile").gameObject;
             NewGameObject = Instantiate(SmallMissile, position, Quaternion.identity) as GameObject;
             angle = angle - 30f;
             NewGameObject.transform.rotation = Quaternion.Euler(0f, 0f, angle);
             // Parenting makes them children of the boss, so they vanish when it dies.
-            NewGameObject.transform.parent = SplitMissile.transform;
+            NewGameObject.transform.parent = MissilePoint.transform;
         }
         NeedToChangeState = true;
     }
@@ -528,19 +528,19 @@ public class Boss5 : MonoBehaviour {
     {
         yield return new WaitForSeconds(0f);
         Destroy(SplittingGameObject);
-        GameObject SplitBomb;
+        GameObject BombPoint;
         GameObject NewGameObject;
         // Makes five small bombs at SplitAngle + 15, 0, -15, -30 and -45.
         float angle = SplitAngle + 30f;
         for (int i = 0; i < 5; i++)
         {
-            SplitBomb = gameObject.transform.Find("SplitMissile").gameObject;
+            BombPoint = gameObject.transform.Find("SplitMissile").gameObject;
             // Every small bomb spawns at z = 0.1.
             position = new Vector3(position.x, position.y, 0.1f);
             NewGameObject = Instantiate(SmallBomb, position, Quaternion.identity) as GameObject;
             angle = angle - 15f;
             NewGameObject.transform.rotation = Quaternion.Euler(0f, 0f, angle);
-            NewGameObject.transform.parent = SplitBomb.transform;
+            NewGameObject.transform.parent = BombPoint.transform;
         }
         NeedToChangeState = true;
     }
@@ -634,10 +634,10 @@ public class Boss5 : MonoBehaviour {
             float health = MyHealth / TotalHealth;
             GameObject Foreground = gameObject.transform.Find("Bar").Find("HealthBarForeground").gameObject;
             Foreground.transform.localScale = new Vector2(1f - health, Foreground.transform.localScale.y);
-            float a, b;
-            a = 4.39f - (1.26f + 3.13f * health);
-            b = a / 2f;
-            Foreground.transform.localPosition = new Vector2(4.39f - b, Foreground.transform.localPosition.y);
+            float width, halfWidth;
+            width = 4.39f - (1.26f + 3.13f * health);
+            halfWidth = width / 2f;
+            Foreground.transform.localPosition = new Vector2(4.39f - halfWidth, Foreground.transform.localPosition.y);
         }
     }
 

@@ -73,8 +73,8 @@ public class CurvedAttackers : MonoBehaviour
 				MenuManager mgr = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<MenuManager> ();
 				// SelectedFighter minus 8 must be a valid FighterNames index. A missing key reads
 				// as 0 damage.
-				int droneDamage = PlayerPrefs.GetInt (mgr.FighterNames [mgr.SelectedFighter - 8] + "Gun");
-				EnemyHealth = EnemyHealth - droneDamage;
+				int bulletDamage = PlayerPrefs.GetInt (mgr.FighterNames [mgr.SelectedFighter - 8] + "Gun");
+				EnemyHealth = EnemyHealth - bulletDamage;
 				break;
 			case "Missile(Clone)":
 				MenuManager mgr2 = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<MenuManager> ();

@@ -15,7 +15,7 @@ public class LaserPlanesA : MonoBehaviour {
 	GameObject LaserGameObject;
 	public GameObject AircraftExplosion;
 
-	float variable=2;
+	float horizontalLegLeft=2;
 
 	int EnemyHealth=3;
 	
@@ -67,13 +67,13 @@ public class LaserPlanesA : MonoBehaviour {
 						}
 					
 					}else if(MoveHorizontal){
-						// variable counts down the drift: 2 units at 0.025 per frame, about 80
-						// frames, then it resets and the beam is removed.
-						if(variable>0){
+						// horizontalLegLeft counts down the drift: 2 units at 0.025 per frame,
+						// about 80 frames, then it resets and the beam is removed.
+						if(horizontalLegLeft>0){
 							gameObject.transform.position=new Vector3 (temp.x-0.025f, temp.y, temp.z);
-							variable-=0.025f;
+							horizontalLegLeft-=0.025f;
 						}else{
-							variable=2;
+							horizontalLegLeft=2;
 							MoveHorizontal=false;
 							Destroy(LaserGameObject);
 						}
@@ -116,11 +116,11 @@ public class LaserPlanesA : MonoBehaviour {
 						}
 						
 					}else if(MoveHorizontal){
-						if(variable>0){
+						if(horizontalLegLeft>0){
 							gameObject.transform.position=new Vector3 (temp.x-0.025f, temp.y, temp.z);
-							variable-=0.025f;
+							horizontalLegLeft-=0.025f;
 						}else{
-							variable=2;
+							horizontalLegLeft=2;
 							MoveHorizontal=false;
 							Destroy(LaserGameObject);
 						}

@@ -45,15 +45,15 @@ public class MovingCircle : MonoBehaviour {
 			Destroy (other.gameObject);
 			Destroy (gameObject);
 		} else if (other.gameObject.name == "Bullet(Clone)" || other.gameObject.name == "Missile(Clone)") {
-			MenuManager CurrentInstance = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<MenuManager> ();
+			MenuManager menuManager = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<MenuManager> ();
 
 			if (other.gameObject.name == "Bullet(Clone)") {
 				// Damage is the saved upgrade level for the selected fighter. SelectedFighter must
 				// be at least 8, and a missing key does no damage.
-				int BulletPower = PlayerPrefs.GetInt (CurrentInstance.FighterNames [CurrentInstance.SelectedFighter - 8] + "Gun");
+				int BulletPower = PlayerPrefs.GetInt (menuManager.FighterNames [menuManager.SelectedFighter - 8] + "Gun");
 				EnemyHealth -= BulletPower;
 			} else if (other.gameObject.name == "Missile(Clone)") {
-				int BulletPower = PlayerPrefs.GetInt (CurrentInstance.FighterNames [CurrentInstance.SelectedFighter - 8] + "Missiles");
+				int BulletPower = PlayerPrefs.GetInt (menuManager.FighterNames [menuManager.SelectedFighter - 8] + "Missiles");
 				EnemyHealth -= BulletPower;
 			}
 

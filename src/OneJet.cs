@@ -98,21 +98,20 @@ public class OneJet : MonoBehaviour {
 						}
 					}
 				} else if (gameObject.name == "SecondAttacker") {
-					// This holds this jet's own position, not the player's.
-					Vector3 PlayerPosition = gameObject.transform.position;
+					Vector3 JetPosition = gameObject.transform.position;
 
 					// The jet bobs between y -1 and 5 at 0.025 units per frame, e.g. 240 frames
 					// for each leg.
 					if (goingUpwards) {
-						if (PlayerPosition.y < 5f) {
-							gameObject.transform.position = new Vector3 (PlayerPosition.x, PlayerPosition.y + 0.025f, PlayerPosition.z);
+						if (JetPosition.y < 5f) {
+							gameObject.transform.position = new Vector3 (JetPosition.x, JetPosition.y + 0.025f, JetPosition.z);
 						} else {
 							goingUpwards = false;
 							goingBackDownwards = true;
 						}
 					} else if (goingBackDownwards) {
-						if (PlayerPosition.y > -1) {
-							gameObject.transform.position = new Vector3 (PlayerPosition.x, PlayerPosition.y - 0.025f, PlayerPosition.z);
+						if (JetPosition.y > -1) {
+							gameObject.transform.position = new Vector3 (JetPosition.x, JetPosition.y - 0.025f, JetPosition.z);
 						} else {
 							goingUpwards = true;
 							goingBackDownwards = false;
@@ -128,13 +127,13 @@ public class OneJet : MonoBehaviour {
 			Destroy (other.gameObject);
 			Destroy (gameObject);
 		} else if (other.gameObject.name == "Bullet(Clone)" || other.gameObject.name == "Missile(Clone)") {
-			MenuManager CurrentInstance = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<MenuManager> ();
+			MenuManager menuManager = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<MenuManager> ();
 
 			if (other.gameObject.name == "Bullet(Clone)") {
-				int BulletPower = PlayerPrefs.GetInt (CurrentInstance.FighterNames [CurrentInstance.SelectedFighter - 8] + "Gun");
+				int BulletPower = PlayerPrefs.GetInt (menuManager.FighterNames [menuManager.SelectedFighter - 8] + "Gun");
 				EnemyHealth -= BulletPower;
 			} else if (other.gameObject.name == "Missile(Clone)") {
-				int BulletPower = PlayerPrefs.GetInt (CurrentInstance.FighterNames [CurrentInstance.SelectedFighter - 8] + "Missiles");
+				int BulletPower = PlayerPrefs.GetInt (menuManager.FighterNames [menuManager.SelectedFighter - 8] + "Missiles");
 				EnemyHealth -= BulletPower;
 			}
 

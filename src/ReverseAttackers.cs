@@ -7,7 +7,7 @@ public class ReverseAttackers : MonoBehaviour {
 	/// <summary>
 	/// This is the remaining descent: 2 units at 0.025 units per frame, about 80 frames.
 	/// </summary>
-	float variable = 2;
+	float descentLeft = 2;
 	public GameObject AircraftExplosion;
 	/// <summary>
 	/// Three hits at upgrade level 1 are needed to kill this enemy.
@@ -31,8 +31,8 @@ public class ReverseAttackers : MonoBehaviour {
 			} else if (MoveDown && !MoveReverse) {
 				Vector3 currentPos = gameObject.transform.position;
 				gameObject.transform.position = new Vector3 (currentPos.x, currentPos.y - 0.025f, currentPos.z);
-				variable -= 0.025f;
-				if (variable < 0) {
+				descentLeft -= 0.025f;
+				if (descentLeft < 0) {
 					MoveReverse = true;
 				}
 			}
@@ -63,15 +63,15 @@ public class ReverseAttackers : MonoBehaviour {
 			Destroy (other.gameObject);
 			Destroy (gameObject);
 		} else if (other.gameObject.name == "Bullet(Clone)" || other.gameObject.name == "Missile(Clone)") {
-			MenuManager CurrentInstance = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<MenuManager> ();
+			MenuManager menuManager = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<MenuManager> ();
 
 			if (other.gameObject.name == "Bullet(Clone)") {
 				// Damage is the saved upgrade level, and SelectedFighter must be at least 8. A
 				// missing key does no damage.
-				int BulletPower = PlayerPrefs.GetInt (CurrentInstance.FighterNames [CurrentInstance.SelectedFighter - 8] + "Gun");
+				int BulletPower = PlayerPrefs.GetInt (menuManager.FighterNames [menuManager.SelectedFighter - 8] + "Gun");
 				EnemyHealth -= BulletPower;
 			} else if (other.gameObject.name == "Missile(Clone)") {
-				int BulletPower = PlayerPrefs.GetInt (CurrentInstance.FighterNames [CurrentInstance.SelectedFighter - 8] + "Missiles");
+				int BulletPower = PlayerPrefs.GetInt (menuManager.FighterNames [menuManager.SelectedFighter - 8] + "Missiles");
 				EnemyHealth -= BulletPower;
 			}
 

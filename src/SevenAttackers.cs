@@ -52,19 +52,19 @@ public class SevenAttackers : MonoBehaviour {
 	else if(other.gameObject.name == "Bullet(Clone)" || other.gameObject.name == "Missile(Clone)")
 		{
 		
-			MenuManager mmc = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MenuManager>();
+			MenuManager menuManager = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MenuManager>();
 			
 			
 			if(other.gameObject.name == "Bullet(Clone)")
 			{
 			    // SelectedFighter is offset by 8, so SelectedFighter 8 reads FighterNames[0]. A
 			    // missing PlayerPrefs key reads as 0 and deals no damage.
-			    int Damage = PlayerPrefs.GetInt(mmc.FighterNames[mmc.SelectedFighter - 8] + "Gun");
+			    int Damage = PlayerPrefs.GetInt(menuManager.FighterNames[menuManager.SelectedFighter - 8] + "Gun");
 				EnemyHealth = EnemyHealth - Damage;
 			}
 			else if(other.gameObject.name == "Missile(Clone)")
 			{
-				int Damage = PlayerPrefs.GetInt(mmc.FighterNames[mmc.SelectedFighter - 8] + "Missiles");
+				int Damage = PlayerPrefs.GetInt(menuManager.FighterNames[menuManager.SelectedFighter - 8] + "Missiles");
 				EnemyHealth = EnemyHealth - Damage;
 			}		
 			

@@ -228,16 +228,16 @@ public class ShieldedAttackers : MonoBehaviour {
 			else
 			{
 			
-			MenuManager mmc = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MenuManager>();
+			MenuManager menuManager = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MenuManager>();
 			
 			if(other.gameObject.name == "Bullet(Clone)")
 			{
-			    int Damage = PlayerPrefs.GetInt(mmc.FighterNames[mmc.SelectedFighter - 8] + "Gun");
+			    int Damage = PlayerPrefs.GetInt(menuManager.FighterNames[menuManager.SelectedFighter - 8] + "Gun");
 				EnemyHealth = EnemyHealth - Damage;
 			}
 			else if(other.gameObject.name == "Missile(Clone)")
 			{
-				int Damage = PlayerPrefs.GetInt(mmc.FighterNames[mmc.SelectedFighter - 8] + "Missiles");
+				int Damage = PlayerPrefs.GetInt(menuManager.FighterNames[menuManager.SelectedFighter - 8] + "Missiles");
 				EnemyHealth = EnemyHealth - Damage;
 			}		
 			

@@ -8,7 +8,7 @@ public class SpecialSquad : MonoBehaviour {
 	
 	int TotalHealth;
 	int MyHealth = 60;
-	float variable = -5f;
+	float entrySlide = -5f;
 
 	string FirstClone = string.Empty;
 	string SecondClone = string.Empty;
@@ -90,11 +90,11 @@ public class SpecialSquad : MonoBehaviour {
 		
 		// Counts from -5 to 0 in steps of 0.05. That is 100 frames and 5 units of travel left
 		// before the squad holds position.
-		if(variable < 0f)
+		if(entrySlide < 0f)
 		{
 			var cp = gameObject.transform.position;           
 			gameObject.transform.position = new Vector3(cp.x - 0.05f, cp.y, cp.z);
-			variable += 0.05f;
+			entrySlide += 0.05f;
 		}
 	
 		else if (gameObject.name == ThirdClone && !ObjectDestroyed)
@@ -110,11 +110,11 @@ public class SpecialSquad : MonoBehaviour {
 			}
 			else if(!MissileLoaded)
 			{
-				var tempBossMissile = MissileGameObject.transform.position;
+				var MissilePosition = MissileGameObject.transform.position;
 			
-				if(tempBossMissile.y > -1)
+				if(MissilePosition.y > -1)
 				{
-				MissileGameObject.transform.position = new Vector3(tempBossMissile.x, tempBossMissile.y - 0.05f, tempBossMissile.z);
+				MissileGameObject.transform.position = new Vector3(MissilePosition.x, MissilePosition.y - 0.05f, MissilePosition.z);
 				}
 				else
 				{
@@ -122,15 +122,15 @@ public class SpecialSquad : MonoBehaviour {
 					StartCoroutine(SetNextMissile());
 					
 					// With no player left, the missile keeps its rotation.
-					Vector3 playerTransform = GameObject.FindGameObjectWithTag("Player") != null ? GameObject.FindGameObjectWithTag("Player").transform.position : MissileGameObject.transform.position;
-					Vector3 diffTransform = MissileGameObject.transform.position - playerTransform;
+					Vector3 PlayerPosition = GameObject.FindGameObjectWithTag("Player") != null ? GameObject.FindGameObjectWithTag("Player").transform.position : MissileGameObject.transform.position;
+					Vector3 difference = MissileGameObject.transform.position - PlayerPosition;
 					
-					 if(diffTransform != Vector3.zero)
+					 if(difference != Vector3.zero)
 					{
 				        // Angle of the vector from the player to the missile. A missile directly
 				        // right of the player gives 0 degrees.
-				        float angleTransform = Mathf.Atan2(diffTransform.y,  diffTransform.x) * Mathf.Rad2Deg;
-				        MissileGameObject.transform.rotation = Quaternion.AngleAxis(angleTransform, Vector3.forward);
+				        float angle = Mathf.Atan2(difference.y,  difference.x) * Mathf.Rad2Deg;
+				        MissileGameObject.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 
 					}
 					
@@ -207,9 +207,9 @@ public class SpecialSquad : MonoBehaviour {
 		// A disabled squad member sinks down-left by 0.01 per frame and explodes once below y -2.
 		if(ObjectDestroyed)
 		{
-			Vector3 tempBossPosi = gameObject.transform.position;
-			gameObject.transform.position = new Vector3(tempBossPosi.x - 0.01f, tempBossPosi.y - 0.01f, tempBossPosi.z);
-			if(tempBossPosi.y < -2f )
+			Vector3 position = gameObject.transform.position;
+			gameObject.transform.position = new Vector3(position.x - 0.01f, position.y - 0.01f, position.z);
+			if(position.y < -2f )
 			{
 				 Instantiate(Resources.Load("Prefabs/Explosion/AircraftExplosion"), gameObject.transform.position, Quaternion.identity);
 				Destroy(gameObject);
@@ -299,16 +299,16 @@ public class SpecialSquad : MonoBehaviour {
 			// below.
 			Destroy(other.gameObject);
 			
-			MenuManager mmc = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MenuManager>();
+			MenuManager menuManager = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MenuManager>();
 			
 			if(other.gameObject.name == "Bullet(Clone)") 
 			{
-			    int Damage = PlayerPrefs.GetInt(mmc.FighterNames[mmc.SelectedFighter - 8] + "Gun");
+			    int Damage = PlayerPrefs.GetInt(menuManager.FighterNames[menuManager.SelectedFighter - 8] + "Gun");
 				MyHealth = MyHealth - Damage;
 			}
 			else if(other.gameObject.name == "Missile(Clone)")
 			{
-				int Damage = PlayerPrefs.GetInt(mmc.FighterNames[mmc.SelectedFighter - 8] + "Missiles");
+				int Damage = PlayerPrefs.GetInt(menuManager.FighterNames[menuManager.SelectedFighter - 8] + "Missiles");
 				MyHealth = MyHealth - Damage;
 			}		
 			

@@ -93,17 +93,17 @@ public class ThreeAttackersA : MonoBehaviour {
 		else if (other.gameObject.name=="Bullet(Clone)" || other.gameObject.name=="Missile(Clone)")
 		{
 			//Accesing Game attacks health for the player and subtracting it to the enemy's health
-			MenuManager gameManagerVaria = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MenuManager>();
+			MenuManager menuManager = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MenuManager>();
 			if (other.gameObject.name=="Bullet(Clone)")
 			{
 				// The PlayerPrefs key is the selected fighter's name plus "Gun". A missing key
 				// yields 0 damage. With health 3, a gun value of 1 takes three hits.
-				int fighterAttack = PlayerPrefs.GetInt(gameManagerVaria.FighterNames[gameManagerVaria.SelectedFighter-8] + "Gun");
+				int fighterAttack = PlayerPrefs.GetInt(menuManager.FighterNames[menuManager.SelectedFighter-8] + "Gun");
 					EnemyHealth = EnemyHealth - fighterAttack;
 			} 
 			else if (other.gameObject.name == "Missile(Clone)")
 			{
-				int fighterAttack = PlayerPrefs.GetInt(gameManagerVaria.FighterNames[gameManagerVaria.SelectedFighter-8] + "Missiles");
+				int fighterAttack = PlayerPrefs.GetInt(menuManager.FighterNames[menuManager.SelectedFighter-8] + "Missiles");
 					EnemyHealth = EnemyHealth - fighterAttack;
 			}
 				

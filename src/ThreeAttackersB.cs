@@ -57,17 +57,17 @@ public class ThreeAttackersB : MonoBehaviour {
 		else if (other.gameObject.name=="Bullet(Clone)" || other.gameObject.name=="Missile(Clone)")
 		{
 			//Accesing Game attacks health for the player and subtracting it to the enemy's health
-			MenuManager gameManagerVaria = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MenuManager>();
+			MenuManager menuManager = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MenuManager>();
 			if (other.gameObject.name=="Bullet(Clone)")
 			{
 				// Damage comes from PlayerPrefs, keyed by fighter name plus "Gun" or "Missiles".
 				// It is 0 if the key is unset.
-				int fighterAttack = PlayerPrefs.GetInt(gameManagerVaria.FighterNames[gameManagerVaria.SelectedFighter-8] + "Gun");
+				int fighterAttack = PlayerPrefs.GetInt(menuManager.FighterNames[menuManager.SelectedFighter-8] + "Gun");
 					EnemyHealth = EnemyHealth - fighterAttack;
 			} 
 			else if (other.gameObject.name == "Missile(Clone)")
 			{
-				int fighterAttack = PlayerPrefs.GetInt(gameManagerVaria.FighterNames[gameManagerVaria.SelectedFighter-8] + "Missiles");
+				int fighterAttack = PlayerPrefs.GetInt(menuManager.FighterNames[menuManager.SelectedFighter-8] + "Missiles");
 					EnemyHealth = EnemyHealth - fighterAttack;
 			}
 				

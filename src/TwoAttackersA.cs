@@ -135,17 +135,17 @@ public class TwoAttackersA : MonoBehaviour {
 		else if (other.gameObject.name=="Bullet(Clone)" || other.gameObject.name=="Missile(Clone)")
 		{
 			//Accesing Game attacks health for the player and subtracting it to the enemy's health
-			MenuManager gameManagerVaria = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MenuManager>();
+			MenuManager menuManager = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MenuManager>();
 			if (other.gameObject.name=="Bullet(Clone)")
 			{
 				// Damage is read from PlayerPrefs under the fighter name plus "Gun". An unset key
 				// gives 0, and health starts at 3.
-				int fighterAttack = PlayerPrefs.GetInt(gameManagerVaria.FighterNames[gameManagerVaria.SelectedFighter-8] + "Gun");
+				int fighterAttack = PlayerPrefs.GetInt(menuManager.FighterNames[menuManager.SelectedFighter-8] + "Gun");
 					EnemyHealth = EnemyHealth - fighterAttack;
 			} 
 			else if (other.gameObject.name == "Missile(Clone)")
 			{
-				int fighterAttack = PlayerPrefs.GetInt(gameManagerVaria.FighterNames[gameManagerVaria.SelectedFighter-8] + "Missiles");
+				int fighterAttack = PlayerPrefs.GetInt(menuManager.FighterNames[menuManager.SelectedFighter-8] + "Missiles");
 					EnemyHealth = EnemyHealth - fighterAttack;
 			}
 				

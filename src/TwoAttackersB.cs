@@ -18,7 +18,7 @@ public class TwoAttackersB : MonoBehaviour
 	/// Remaining length of the current leftward leg. At 0.05 per frame, 1 unit is about 20 frames,
 	/// and float rounding can add one more.
 	/// </summary>
-	private float variable = 1;
+	private float horizontalLegLeft = 1;
 	private int EnemyHealth=3;
 	public GameObject AircraftExplosion;
 
@@ -71,15 +71,15 @@ public class TwoAttackersB : MonoBehaviour
 					}
 					else 
 					{
-						if (variable > 0)
+						if (horizontalLegLeft > 0)
 						{
 							gameObject.transform.position = new Vector3(pos.x - 0.05f, pos.y, pos.z);
-							variable -= 0.05f;
+							horizontalLegLeft -= 0.05f;
 						}
 						else
 						{
 							// Reset so the next horizontal leg is again 1 unit long.
-							variable = 1;
+							horizontalLegLeft = 1;
 							MoveHorizontal = false;
 						}
 					}
@@ -121,14 +121,14 @@ public class TwoAttackersB : MonoBehaviour
 					}
 					else if (MoveHorizontal)
 					{
-						if (variable > 0)
+						if (horizontalLegLeft > 0)
 						{
 							gameObject.transform.position = new Vector3(pos.x - 0.05f, pos.y, pos.z);
-							variable -= 0.05f;
+							horizontalLegLeft -= 0.05f;
 						}
 						else
 						{
-							variable = 1;
+							horizontalLegLeft = 1;
 							MoveHorizontal = false;
 						}
 					}
@@ -158,17 +158,17 @@ public class TwoAttackersB : MonoBehaviour
 		else if (other.gameObject.name=="Bullet(Clone)" || other.gameObject.name=="Missile(Clone)")
 		{
 			//Accesing Game attacks health for the player and subtracting it to the enemy's health
-			MenuManager gameManagerVaria = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MenuManager>();
+			MenuManager menuManager = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MenuManager>();
 			if (other.gameObject.name=="Bullet(Clone)")
 			{
 				// Gun or missile damage is read per fighter from PlayerPrefs and is 0 when unset,
 				// against a starting health of 3.
-				int fighterAttack = PlayerPrefs.GetInt(gameManagerVaria.FighterNames[gameManagerVaria.SelectedFighter-8] + "Gun");
+				int fighterAttack = PlayerPrefs.GetInt(menuManager.FighterNames[menuManager.SelectedFighter-8] + "Gun");
 					EnemyHealth = EnemyHealth - fighterAttack;
 			} 
 			else if (other.gameObject.name == "Missile(Clone)")
 			{
-				int fighterAttack = PlayerPrefs.GetInt(gameManagerVaria.FighterNames[gameManagerVaria.SelectedFighter-8] + "Missiles");
+				int fighterAttack = PlayerPrefs.GetInt(menuManager.FighterNames[menuManager.SelectedFighter-8] + "Missiles");
 					EnemyHealth = EnemyHealth - fighterAttack;
 			}
 				
